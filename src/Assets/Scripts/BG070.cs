@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class BG070 : QuizBG
+{
+	public GameObject m_hikidashi;
+	public GameObject m_hikidashiItem;
+	protected HikidashiData m_hikidashiData = new HikidashiData();
+
+	public override void StartDraw()
+	{
+		base.StartDraw();
+		m_hikidashiData.Reset();
+		m_hikidashi.SetActive( false);
+		if( GlobalData.IsFlag( GlobalData.FLAG_ID.FLAG_ID_BG071_CLEAR) && !GlobalData.IsFlag( GlobalData.FLAG_ID.FLAG_ID_BG070_OPEN))
+		{
+			m_hikidashiData.SetAutoOpen( 1);
+		}
+	}
+	public void Update()
+	{
+		base.Update();
+		m_hikidashiData.Update( m_scene, m_hikidashi, GlobalData.FLAG_ID.FLAG_ID_BG070_OPEN, GLOBAL_SE_DEFINE.GLOBAL_SE_NON_NO);
+	}
+	public void OnClick()
+	{
+		if( !m_hikidashiData.Hikidashi( m_scene, 1, GlobalData.FLAG_ID.FLAG_ID_BG070_ITEM, GlobalData.FLAG_ID.FLAG_ID_BG070_OPEN, m_hikidashiItem, m_hikidashi, GameMainScene.ITEM_ID.ITEM_ID_DENCHI, GLOBAL_SE_DEFINE.GLOBAL_SE_OK_NO, GLOBAL_SE_DEFINE.GLOBAL_SE_OK_NO, GameMainScene.ITEM_ID.ITEM_ID_DENCHI, 71)) return;
+		m_scene.KetteiSePlay();
+	}
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class BG084 : QuizBG
+{
+	bool	m_ok;
+	float	m_timer;
+	public GameObject[]	m_img;
+	public GameObject	m_hatena;
+
+	QuizSelectData	m_qsData = null;
+
+	public override void StartDraw ()
+	{
+		base.StartDraw();
+
+		m_hatena.SetActive( !GlobalData.IsFlag( GlobalData.FLAG_ID.FLAG_ID_CLEAR ) );
+		if( m_qsData == null )
+		{
+			m_qsData = new QuizSelectData( m_img );
+		}
+		m_qsData.Reset();
+	}
+
+	public new void Update()
+	{
+		base.Update();
+		if( m_ok )
+		{
+			m_timer += Time.deltaTime;
+			if( m_timer >= 1.0f )
+			{
+				if( GlobalData.IsFlag( GlobalData.FLAG_ID.FLAG_ID_CLEAR ) )
+				{
+					GlobalData.SetFlag( GlobalData.FLAG_ID.FLAG_ID_BG084_CLEAR2 );
+				}
+				else
+				{
+					GlobalData.SetFlag( GlobalData.FLAG_ID.FLAG_ID_BG084_CLEAR );
+				}
+				m_scene.ChangeBG( (int)GameMainScene.BG_ID.BG_ID_83 );
+				m_ok = false;
+			}
+		}
+	}
+
+	override public void NumberReset()
+	{
+		if( m_qsData != null ){ m_qsData.NumberReset(); }
+	}
+
+	public void OnClick( int no )
+	{
+		m_scene.CursorSePlay();
+		m_qsData.OnClick( no );
+		if( ( GlobalData.IsFlag( GlobalData.FLAG_ID.FLAG_ID_CLEAR ) &&
+			  m_qsData.m_num[ 0 ] == 2 &&
+			  m_qsData.m_num[ 1 ] == 0 &&
+			  m_qsData.m_num[ 2 ] == 2 &&
+			  m_qsData.m_num[ 3 ] == 1 ) ||
+			( !GlobalData.IsFlag( GlobalData.FLAG_ID.FLAG_ID_CLEAR ) &&
+			  m_qsData.m_num[ 0 ] == 0 &&
+			  m_qsData.m_num[ 1 ] == 2 &&
+			  m_qsData.m_num[ 2 ] == 1 &&
+			  m_qsData.m_num[ 3 ] == 2 )
+		  )
+		{
+			m_timer = 0.0f;
+			m_ok = true;
+			m_scene.ClickNG(true);
+		}
+	}
+};

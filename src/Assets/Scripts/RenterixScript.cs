@@ -1,0 +1,1174 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.AddressableAssets;
+using UnityEngine.ResourceManagement.ResourceProviders;
+using DG.Tweening;
+
+public class RenterixScript : MonoBehaviour {
+    public enum ADV_DATA_KIND
+    {
+        ADV_DATA_KIND_BG = 1,               //背景表示
+        ADV_DATA_KIND_CHARA = 2,            //キャラ表示
+        ADV_DATA_KIND_TEXT = 3,             //テキスト表示
+        ADV_DATA_KIND_JUMP = 4,             //ジャンプ先ラベル
+        ADV_DATA_KIND_MOVE = 5,             //ジャンプ移動
+        ADV_DATA_KIND_BWOI = 6,             // ADVBWOI
+        ADV_DATA_KIND_CHARA_MOVE = 7,       //キャラ移動
+        ADV_DATA_KIND_CHARA_OFF = 8,        //キャラ削除
+        ADV_DATA_KIND_CHARA_SET_FACE = 9,   //キャラ表情変更
+        ADV_DATA_KIND_SET_FLAG = 10,        //フラグ変更
+        ADV_DATA_KIND_CHECK_FLAG = 11,      //フラグ判定
+        ADV_DATA_KIND_LOAD_BG = 12,         //背景読み込み
+        ADV_DATA_KIND_LOAD_CHARA = 13,      //キャラ読み込み
+        ADV_DATA_KIND_LOAD_WAIT = 14,       //読み込み待ち
+        ADV_DATA_KIND_FUNCTION = 15,        //関数実行
+        ADV_DATA_KIND_CHARA_MOVE_WAIT = 16, //移動待ち
+    }
+    public enum ADV_CONDITON
+    {
+        ADV_CONDITION_EQ = 1,   // ==
+        ADV_CONDITION_NOT_EQ = 2,   // !=
+        ADV_CONDITION_ABOVE = 3,   // >
+        ADV_CONDITION_ABOVE_EQ = 4,   // >=
+        ADV_CONDITION_BELOW = 5,   // <
+        ADV_CONDITION_BELOW_EQ = 6,   // <=
+    }
+    private enum ADV_BWOI
+    {
+        ADV_BLACK_OUT = 0,      //ブラックアウト
+        ADV_BLACK_IN = 1,      //ブラックイン
+        ADV_WHITE_OUT = 2,      //ホワイトアウト
+        ADV_WHITE_IN = 3,      //ホワイトイン
+    }
+    public enum RENTERIX_SCRIPT_FUNCTION_RETURN
+    {
+        ADV_FUNCTION_RETURN_STOP = -1,
+        ADV_FUNCTION_RETURN_CONTINUE = -2,
+    }
+
+    public delegate int RenterixScriptFunc(object setData, object scliptData);
+    RenterixScriptFunc m_seFunc;
+    
+    bool m_stop = true;
+    BOMatScript m_bwoiNode;
+
+	public Transform m_charaNode;
+	public Transform m_bgNode;
+
+    public Text m_nameText;
+
+    public RenterixText m_windowText;
+
+    int m_selectButtonNo;
+    public RenterixScriptSelectButton m_selectButton;
+
+    bool m_wait;
+    bool m_textSkip;
+    bool m_bwoiFlag;
+    bool m_charaLoad;
+    int m_scriptNo;
+    int m_selectWait;
+    List<RenterixScriptFuncData> m_function = new List<RenterixScriptFuncData>();
+
+    bool m_scriptInit;
+    List<ADV_DATA_CLASS> m_scriptData;
+    List<RenterixScriptMoveCharaPos> m_charaPos;
+
+    int [] m_flag;
+
+    List<ScriptCharaData> m_charaData = new List<ScriptCharaData>();
+    List<ScriptBgData> m_bgData = new List<ScriptBgData>();
+    List<RenterixScriptTextQ> m_q;
+    RenterixJsonString m_stringDataFile;
+
+    List<StringIdData> m_nameString;
+    List<StringIdData> m_textString;
+
+    TextAsset m_conditionDataFile;
+    TextAsset m_scriptDataFile;
+
+    RenterixScriptFunc m_conditionFunction;
+    object m_conditionFunctionData;
+
+    public const int TEXT_SKIP_SE = 0;
+    public const int BUTTON_SELECT_SE = 1;
+
+    class ADV_DATA_CLASS
+    {
+        public ADV_DATA_KIND kind;
+        public ADV_DATA_CLASS(ADV_DATA_KIND _kind)
+        {
+            kind = _kind;
+        }
+    }
+    class RenterixScriptFuncData
+    {
+        public int id;
+        public RenterixScriptFunc func;
+        public object setData;
+        public RenterixScriptFuncData(int _id, RenterixScriptFunc _func, object _setData)
+        {
+            id = _id;
+            func = _func;
+            setData = _setData;
+        }
+    }
+
+    class StringIdData
+    {
+        public int id;
+        public string text;
+        public StringIdData(int _id, string _text)
+        {
+            id = _id;
+            text = _text;
+        }
+    }
+
+    public class ConditonFuncData
+    {
+        public int f;
+        public int c;
+        public int n;
+        public ConditonFuncData(int _f, int _c, int _n)
+        {
+            f = _f;
+            c = _c;
+            n = _n;
+        }
+    }
+    public class ScriptCharaData
+    {
+        public int id;
+        public GameObject obj;
+        public RenterixScriptChara chara;
+        public bool resLoadFlag;
+        Transform parent;
+        public ScriptCharaData(int _id, string fileName, Transform _parent)
+        {
+            id = _id;
+            obj = null;
+            parent = _parent;
+            resLoadFlag = true;
+            Addressables.Instantiate<GameObject>(fileName).Completed += (op) => {
+                GameObject _op = op.Result;
+                _op.transform.SetParent(parent);
+                chara = _op.GetComponent<RenterixScriptChara>();
+                chara.SetVisible(false);
+                obj = _op;
+            };
+        }
+        public ScriptCharaData(int _id, GameObject _chara)
+        {
+            id = _id;
+            obj = _chara;
+            chara = obj.GetComponent<RenterixScriptChara>();
+            resLoadFlag = false;
+        }
+    }
+
+    public class ScriptBgData
+    {
+        public int id;
+        public GameObject obj;
+        public bool resLoadFlag;
+        Transform parent;
+        public ScriptBgData(int _id, string fileName, Transform _parent)
+        {
+            id = _id;
+            parent = _parent;
+            obj = null;
+            resLoadFlag = true;
+            Addressables.Instantiate<GameObject>(fileName).Completed += (op) => {
+                GameObject _op = op.Result;
+                _op.transform.SetParent(parent);
+                _op.SetActive(false);
+                obj = _op;
+            };
+        }
+        public ScriptBgData(int _id, GameObject _bg)
+        {
+            id = _id;
+            obj = _bg;
+            resLoadFlag = false;
+        }
+    }
+
+    class RenterixScriptBg : ADV_DATA_CLASS
+    {
+        public int id;
+        public RenterixScriptBg(int _id) : base(ADV_DATA_KIND.ADV_DATA_KIND_BG) {
+            id = _id;
+        }
+    }
+
+    class RenterixScriptAdvChara : ADV_DATA_CLASS
+    {
+        public int id;
+        public int face;
+        public int x;
+        public int y;
+
+        public RenterixScriptAdvChara(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA)
+        {
+            id = _id;
+        }
+    }
+    class RenterixScriptCharaMove : ADV_DATA_CLASS
+    {
+        public int id;
+        public int time;
+        public int x;
+        public int y;
+
+        public RenterixScriptCharaMove(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE)
+        {
+            id = _id;
+        }
+    }
+    class RenterixScriptCharaMoveWait : ADV_DATA_CLASS
+    {
+        public RenterixScriptCharaMoveWait() : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE_WAIT)
+        {
+        }
+    }
+    class RenterixScriptCharaOff : ADV_DATA_CLASS
+    {
+        public int id;
+        public RenterixScriptCharaOff(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_OFF)
+        {
+            id = _id;
+        }
+    }
+    class RenterixScriptCharaSetFace : ADV_DATA_CLASS
+    {
+        public int id;
+        public int face;
+        public RenterixScriptCharaSetFace(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_SET_FACE)
+        {
+            id = _id;
+        }
+    }
+
+    class RenterixScriptTextQ
+    {
+        public int text;
+        public int jump;
+    }
+    class RenterixScriptText : ADV_DATA_CLASS
+    {
+        public int name;
+        public int text;
+        public List<RenterixScriptTextQ> q;
+        public RenterixScriptText() : base(ADV_DATA_KIND.ADV_DATA_KIND_TEXT)
+        {
+        }
+    }
+    class RenterixScriptJump : ADV_DATA_CLASS
+    {
+        public int id;
+        public RenterixScriptJump(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_JUMP)
+        {
+            id = _id;
+        }
+    }
+    class RenterixScriptMove : ADV_DATA_CLASS
+    {
+        public int id;
+        public RenterixScriptMove(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_MOVE)
+        {
+            id = _id;
+        }
+    }
+    class RenterixScriptBwoi : ADV_DATA_CLASS
+    {
+        public int flag;
+        public int time;
+        public RenterixScriptBwoi() : base(ADV_DATA_KIND.ADV_DATA_KIND_BWOI)
+        {
+        }
+    }
+    class RenterixScriptSetFlag : ADV_DATA_CLASS
+    {
+        public int id;
+        public int flag;
+        public RenterixScriptSetFlag(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_SET_FLAG)
+        {
+            id = _id;
+        }
+    }
+    class RenterixScriptCheckFlag : ADV_DATA_CLASS
+    {
+        public int id;
+        public int jump;
+        public RenterixScriptCheckFlag(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHECK_FLAG)
+        {
+            id = _id;
+        }
+    }
+    class RenterixScriptFunction : ADV_DATA_CLASS
+    {
+        public int funcNo;
+        public int[] argArray;
+        public RenterixScriptFunction() : base(ADV_DATA_KIND.ADV_DATA_KIND_FUNCTION)
+        {
+        }
+    }
+    class RenterixScriptMoveCharaPos
+    {
+        public int id;
+        public int time;
+        public int sx;
+        public int sy;
+        public int ex;
+        public int ey;
+        public float deltaTime;
+
+        public RenterixScriptMoveCharaPos(int _id, int t, int _sx, int _sy, int _ex, int _ey)
+        {
+            id = _id;
+            time = t;
+            deltaTime = 0.0f;
+            sx = _sx;
+            sy = _sy;
+            ex = _ex;
+            ey = _ey;
+        }
+    }
+    
+    string GetNameString(int id)
+    {
+        for(int i = 0; i < m_nameString.Count; i++)
+        {
+            if (m_nameString[i].id == id) return m_nameString[i].text;
+        }
+        return string.Empty;
+    }
+    string GetTextString(int id)
+    {
+        for (int i = 0; i < m_textString.Count; i++)
+        {
+            if (m_textString[i].id == id) return m_textString[i].text;
+        }
+        return string.Empty;
+    }
+
+    public void SetSeFunc(RenterixScriptFunc func)
+    {
+        m_seFunc = func;
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        if(m_selectButton != null)
+        {
+            m_selectButton.SetScript(this);
+        }
+    }
+
+    void OnDestroy()
+    {
+        if(m_conditionDataFile != null)
+        {
+            m_conditionDataFile = null;
+        }
+        if(m_scriptDataFile != null)
+        {
+            m_scriptDataFile = null;
+        }
+    }
+
+    public void SetFunction(RenterixScriptFunc func, int id, object setData)
+    {
+        for(int i = 0; i < m_function.Count; i++)
+        {
+            if(m_function[i].id == id)
+            {
+                m_function[i].func = func;
+                m_function[i].setData = setData;
+                return;
+            }
+        }
+
+        m_function.Add(new RenterixScriptFuncData(id, func, setData));
+    }
+
+    public void TouchFunc()
+    {
+        if(m_scriptData == null)
+        {
+            return;
+        }
+        // m_wait:文末表示に移動させる為のフラグ
+        // m_selectWait:選択肢ボタンが押された時だけに移動させないためのフラグ
+        if(m_wait && m_selectWait <= 0)
+        {
+            m_textSkip = true;
+        }
+    }
+    
+    public void SetCondition(string fileName, RenterixScriptFunc func, object funcData)
+    {
+        Addressables.LoadAsset<TextAsset>(fileName).Completed += (op) => {
+            m_conditionDataFile = op.Result;
+        };
+        m_conditionFunction = func;
+        m_conditionFunctionData = funcData;
+    }
+
+    public bool ConditionIsLoad()
+    {
+        return m_conditionDataFile != null;
+    }
+    public byte[] GetConditionData()
+    {
+        return m_conditionDataFile.bytes;
+    }
+    public int CheckCondition()
+    {
+        TextAsset dataFile = m_conditionDataFile;
+        byte[] data = dataFile.bytes;
+
+        for(int i = 0; i < data.Length / 4; i++)
+        {
+            int conditonCnt = RenterixMain.GetByteToInt(data, i * 4);
+            bool trueFlag = true;
+            for (int j = 0; j < conditonCnt; j++)
+            {
+                int fid = RenterixMain.GetByteToInt(data, (i + 1 + (j * 3)) * 4);
+                int cid = RenterixMain.GetByteToInt(data, (i + 2 + (j * 3)) * 4);
+                int num = RenterixMain.GetByteToInt(data, (i + 3 + (j * 3)) * 4);
+                ConditonFuncData cfd = new ConditonFuncData(fid, cid, num);
+
+                int nRes = m_conditionFunction.Invoke(cfd, m_conditionFunctionData);
+                if(nRes == 0)
+                {
+                    trueFlag = false;
+                    break;
+                }
+            }
+            i += conditonCnt * 3 + 1;
+            if(trueFlag)
+            {
+                return RenterixMain.GetByteToInt(data, i * 4);
+            }
+        }
+
+        return -1;
+    }
+
+    public void SetScript(string scriptFileName, string textFileName, int[] flag = null)
+    {
+        if(m_scriptDataFile != null)
+        {
+            Destroy(m_scriptDataFile);
+            m_scriptDataFile = null;
+        }
+        m_stop = true;
+        m_scriptInit = false;
+        m_stringDataFile = new RenterixJsonString(textFileName);
+        m_scriptDataFile = null;
+        
+        Addressables.Instantiate<TextAsset>(scriptFileName).Completed += (op) => {
+            m_scriptDataFile = op.Result;
+        };
+        m_flag = flag;
+
+        m_stop = true;
+        m_nameText.text = string.Empty;
+        m_windowText.SetText(string.Empty);
+    }
+
+    public void SetCharaData(int id, string fileName)
+    {
+        m_charaLoad = true;
+        m_charaData.Add(new ScriptCharaData(id, fileName, m_charaNode));
+    }
+    public void SetCharaData(int id, GameObject charaData)
+    {
+        charaData.transform.SetParent(m_charaNode);
+        ScriptCharaData cd = new ScriptCharaData(id, charaData);
+        m_charaData.Add(cd);
+        cd.chara.SetVisible(false);
+    }
+    bool CharaDataRepos(int id)
+    {
+        for (int i = 0; i < m_charaData.Count; i++)
+        {
+            if (m_charaData[i].id == id)
+            {
+                ScriptCharaData cd = m_charaData[i];
+                m_charaData.Remove(cd);
+                m_charaData.Add(cd);
+                return true;
+            }
+        }
+
+        return false;
+    }
+    public RenterixScriptChara GetCharaData(int id)
+    {
+        for(int i = 0; i < m_charaData.Count; i++)
+        {
+            if(m_charaData[i].id == id)
+            {
+                return m_charaData[i].chara;
+            }
+        }
+
+        return null;
+    }
+    public void ChangeCharaOrder(int id, int pos)
+    {
+        GetCharaData(id).MovePos(pos);
+    }
+
+
+    public void AllClear()
+    {
+        ClearCharaNode();
+        ClearBgNode();
+    }
+
+    public void ClearCharaNode()
+    {
+        for (int i = 0; i < m_charaData.Count; i ++)
+        {
+            if(m_charaData[i].resLoadFlag)
+            {
+                try
+                {
+                    Addressables.ReleaseInstance(m_charaData[i].obj);
+                }
+                catch (System.Exception) { Destroy(m_charaData[i].obj); }
+            }
+        }
+
+        m_charaData.Clear();
+    }
+
+    public void SetBgNode(int id, string fileName)
+    {
+        for (int i = 0; i < m_bgData.Count; i++)
+        {
+            if (m_bgData[i].id == id)
+            {
+                return;
+            }
+        }
+
+        m_bgData.Add(new ScriptBgData(id, fileName, m_bgNode));
+    }
+    public void SetBgNode(int id, GameObject bgData)
+    {
+        bgData.transform.SetParent(m_bgNode);
+        ScriptBgData bd = new ScriptBgData(id, bgData);
+        m_bgData.Add(bd);
+        bgData.SetActive(false);
+    }
+    public void ClearBgNode()
+    {
+        for (int i = 0; i < m_bgData.Count; i++)
+        {
+            if (m_bgData[i].resLoadFlag)
+            {
+                try
+                {
+                    Addressables.ReleaseInstance(m_bgData[i].obj);
+                }
+                catch (System.Exception) { Destroy(m_bgData[i].obj); }
+            }
+        }
+
+        m_bgData.Clear();
+    }
+
+    public void SetFlagArray(int[] flag)
+    {
+        m_flag = flag;
+    }
+
+    public void SetBwoiNode(BOMatScript node)
+    {
+        m_bwoiNode = node;
+    }
+
+    public bool IsScriptLoad()
+    {
+        if(m_scriptDataFile != null && m_stringDataFile == null)
+        {
+            for (int i = 0; i < m_bgData.Count; i++)
+            {
+                if (m_bgData[i].obj == null)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        return false;
+    }
+
+    public void StartScript()
+    {
+        m_stop = false;
+    }
+
+    public bool IsStop()
+    {
+        return m_stop;
+    }
+    
+    // Update is called once per frame
+    void Update()
+    {
+        float deltaTime = Time.deltaTime;
+
+        if(m_stringDataFile != null)
+        {
+            if(m_stringDataFile.IsInit())
+            {
+                string[] idArray = m_stringDataFile.GetIdArray();
+                int cnt = idArray.Length;
+                m_nameString = new List<StringIdData>();
+                m_textString = new List<StringIdData>();
+                for (int i = 0; i < cnt; i++)
+                {
+                    string strId = idArray[i];
+                    if (strId.IndexOf("ST_NAME") == 0)
+                    {
+                        m_nameString.Add(new StringIdData(int.Parse(strId.Substring(strId.Length - 4)), m_stringDataFile.GetStringData(strId)));
+                    } else if (strId.IndexOf("ST_TEXT") == 0)
+                    {
+                        m_textString.Add(new StringIdData(int.Parse(strId.Substring(strId.Length - 4)), m_stringDataFile.GetStringData(strId)));
+                    }
+                }
+                m_stringDataFile = null;
+            } else
+            {
+                return;
+            }
+        }
+        if(m_scriptDataFile != null)
+        {
+            if (!m_scriptInit)
+            {
+                TextAsset dataFile = m_scriptDataFile;
+                byte[] data = dataFile.bytes;
+                m_scriptData = new List<ADV_DATA_CLASS>();
+                m_charaPos = new List<RenterixScriptMoveCharaPos>();
+
+                m_bwoiFlag = false;
+                for (int i = 0; i < data.Length / 4; i++)
+                {
+                    switch ((ADV_DATA_KIND)(RenterixMain.GetByteToInt(data, i * 4)))
+                    {
+                        case ADV_DATA_KIND.ADV_DATA_KIND_BG:
+                            i++;
+                            m_scriptData.Add(new RenterixScriptBg(RenterixMain.GetByteToInt(data, i * 4)));
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_CHARA:
+                            RenterixScriptAdvChara chara = new RenterixScriptAdvChara();
+                            i++;
+                            chara.id = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            chara.face = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            chara.x = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            chara.y = -RenterixMain.GetByteToInt(data, i * 4);
+                            m_scriptData.Add(chara);
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE:
+                            RenterixScriptCharaMove cm = new RenterixScriptCharaMove();
+                            i++;
+                            cm.id = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            cm.time = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            cm.x = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            cm.y = -RenterixMain.GetByteToInt(data, i * 4);
+                            m_scriptData.Add(cm);
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE_WAIT:
+                            RenterixScriptCharaMoveWait cmw = new RenterixScriptCharaMoveWait();
+                            m_scriptData.Add(cmw);
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_OFF:
+                            RenterixScriptCharaOff cf = new RenterixScriptCharaOff();
+                            i++;
+                            cf.id = RenterixMain.GetByteToInt(data, i * 4);
+                            m_scriptData.Add(cf);
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_SET_FACE:
+                            RenterixScriptCharaSetFace csf = new RenterixScriptCharaSetFace();
+                            i++;
+                            csf.id = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            csf.face = RenterixMain.GetByteToInt(data, i * 4);
+                            m_scriptData.Add(csf);
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_TEXT:
+                            RenterixScriptText text = new RenterixScriptText();
+                            i++;
+                            text.name = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            text.text = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            int textQCnt = RenterixMain.GetByteToInt(data, i * 4);
+                            if(textQCnt > 0)
+                            {
+                                text.q = new List<RenterixScriptTextQ>();
+                                for (int j = 0; j < textQCnt; j++)
+                                {
+                                    RenterixScriptTextQ textQ = new RenterixScriptTextQ();
+                                    i++;
+                                    textQ.text = RenterixMain.GetByteToInt(data, i * 4);
+                                    i++;
+                                    textQ.jump = RenterixMain.GetByteToInt(data, i * 4);
+                                    text.q.Add(textQ);
+                                }
+                            }
+                            m_scriptData.Add(text);
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_JUMP:
+                            i++;
+                            m_scriptData.Add(new RenterixScriptJump(RenterixMain.GetByteToInt(data, i * 4)));
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_MOVE:
+                            i++;
+                            m_scriptData.Add(new RenterixScriptMove(RenterixMain.GetByteToInt(data, i * 4)));
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_BWOI:
+                            RenterixScriptBwoi bwoi = new RenterixScriptBwoi();
+                            i++;
+                            bwoi.flag = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            bwoi.time = RenterixMain.GetByteToInt(data, i * 4);
+                            m_scriptData.Add(bwoi);
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_SET_FLAG:
+                            RenterixScriptSetFlag sf = new RenterixScriptSetFlag();
+                            i++;
+                            sf.id = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            sf.flag = RenterixMain.GetByteToInt(data, i * 4);
+                            m_scriptData.Add(sf);
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_CHECK_FLAG:
+                            RenterixScriptCheckFlag cf2 = new RenterixScriptCheckFlag();
+                            i++;
+                            cf2.id = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            cf2.jump = RenterixMain.GetByteToInt(data, i * 4);
+                            m_scriptData.Add(cf2);
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_LOAD_BG:
+                            i++;
+                            int id = RenterixMain.GetByteToInt(data, i * 4);
+                            SetBgNode(id, "bg" + id);
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_LOAD_CHARA:
+                            i++;
+                            int cid = RenterixMain.GetByteToInt(data, i * 4);
+                            if (!CharaDataRepos(cid))
+                            {
+                                SetCharaData(cid, "chara" + cid);
+                            }
+                            break;
+                        case ADV_DATA_KIND.ADV_DATA_KIND_FUNCTION:
+                            RenterixScriptFunction fn = new RenterixScriptFunction();
+                            i++;
+                            fn.funcNo = RenterixMain.GetByteToInt(data, i * 4);
+                            i++;
+                            int argNum = RenterixMain.GetByteToInt(data, i * 4);
+                            int [] argArray = new int[argNum];
+                            for(int j = 0; j < argNum; j++)
+                            {
+                                i++;
+                                argArray[j] = RenterixMain.GetByteToInt(data, i * 4);
+                            }
+                            fn.argArray = argArray;
+
+                            m_scriptData.Add(fn);
+                            break;
+                    }
+                }
+                m_scriptNo = 0;
+                m_scriptInit = true;
+            }
+        } else
+        {
+            return;
+        }
+
+        for (int i = 0; i < m_bgData.Count; i++)
+        {
+            if(m_bgData[i].obj == null)
+            {
+                return;
+            }
+        }
+        for (int i = 0; i < m_charaData.Count; i++)
+        {
+            if (m_charaData[i].obj == null)
+            {
+                return;
+            }
+        }
+
+        if(m_charaLoad)
+        {
+            for (int i = 0; i < m_charaData.Count; i++)
+            {
+                Transform child = m_charaNode.GetChild(i);
+                if(child.gameObject != m_charaData[i].obj)
+                {
+                    m_charaData[i].chara.MovePos(i);
+                }
+            }
+            m_charaLoad = false;
+        }
+
+        if(m_stop)
+        {
+            return;
+        }
+
+        if (!m_wait)
+        {
+            if(!m_bwoiFlag)
+            {
+                ScriptMove();
+            }
+        }
+
+        if(m_textSkip)
+        {
+            for (int i = 0; i < m_charaData.Count; i++)
+            {
+                m_charaData[i].chara.TextSkip();
+            }
+        }
+        // キャラクターの移動
+        if(m_charaPos != null)
+        {
+            for (int i = 0; i < m_charaPos.Count; i++)
+            {
+                m_charaPos[i].deltaTime += deltaTime;
+                float time = (float)(m_charaPos[i].time) / 1000f;
+                if(time <= 0.0f)
+                {
+                    time = 1.0f;
+                }
+                if (m_charaPos[i].deltaTime >= time)
+                {
+                    m_charaPos[i].deltaTime = time;
+                }
+                if (m_textSkip)
+                {
+                    m_charaPos[i].deltaTime = time;
+                }
+                RenterixScriptChara chara = GetCharaData(m_charaPos[i].id);
+                float stime = m_charaPos[i].deltaTime / time;
+                chara.SetX(m_charaPos[i].sx * (1.0f - stime) + m_charaPos[i].ex * stime);
+                chara.SetY(m_charaPos[i].sy * (1.0f - stime) + m_charaPos[i].ey * stime);
+                if (m_charaPos[i].deltaTime >= time)
+                {
+                    m_charaPos.RemoveAt(i);
+                    i--;
+                }
+            }
+        }
+        if(m_bwoiFlag)
+        {
+            if(m_bwoiNode == null)
+            {
+                m_bwoiFlag = false;
+            } else if(m_bwoiNode.IsEnd())
+            {
+                m_bwoiFlag = false;
+            }
+        }
+        // タップされての処理
+        if (m_selectWait <= 0)
+        {
+            if(m_textSkip)
+            {
+                if (m_windowText.OnClick())
+                {
+                    if (m_seFunc != null)
+                    {
+                        m_seFunc(new int[]{TEXT_SKIP_SE, 0}, null);
+                    }
+                    m_wait = false;
+                } else
+                {
+                    if (m_seFunc != null)
+                    {
+                        m_seFunc(new int[] { TEXT_SKIP_SE, BUTTON_SELECT_SE }, null);
+                    }
+                }
+                m_textSkip = false;
+            }
+        }
+        // 選択肢ボタンが押されて１回
+        if (m_selectWait >= 1)
+        {
+            if (m_selectWait == 1)
+            {
+                if (m_selectButtonNo >= 0)
+                {
+                    m_selectWait = 0;
+                    SetJumpNo(m_q[m_selectButtonNo].jump);
+                    m_wait = false;
+                    m_textSkip = true;
+                }
+            }
+        }
+    }
+
+    public void OnSelectButtonClick(int no)
+    {
+        if (m_seFunc != null)
+        {
+            m_seFunc(new int[] { BUTTON_SELECT_SE, no }, null);
+        }
+        m_selectButtonNo = no;
+    }
+
+    public void ScriptMove()
+    {
+        bool stopScriptFlag = false;
+        if(m_scriptNo >= m_scriptData.Count)
+        {
+            m_stop = true;
+            AllClear();
+        }
+        while (m_scriptNo < m_scriptData.Count)
+        {
+            if(stopScriptFlag)
+            {
+                break;
+            }
+            int nowScriptNo = m_scriptNo;
+            switch (m_scriptData[nowScriptNo].kind)
+            {
+                case ADV_DATA_KIND.ADV_DATA_KIND_BG:
+                    {
+                        for (int i = 0; i < m_bgData.Count; i++)
+                        {
+                            if ((m_bgData[i].id) == ((RenterixScriptBg)(m_scriptData[nowScriptNo])).id)
+                            {
+                                m_bgData[i].obj.SetActive(true);
+                            }
+                            else
+                            {
+                                m_bgData[i].obj.SetActive(false);
+                            }
+                        }
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_CHARA:
+                    {
+                        RenterixScriptAdvChara chara = (RenterixScriptAdvChara)(m_scriptData[nowScriptNo]);
+                        RenterixScriptChara _chara = GetCharaData(chara.id);
+                        _chara.SetX(chara.x);
+                        _chara.SetY(chara.y);
+                        _chara.SetFace(chara.face);
+                        _chara.SetVisible(true);
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE:
+                    {
+                        RenterixScriptCharaMove cm = (RenterixScriptCharaMove)(m_scriptData[nowScriptNo]);
+                        RenterixScriptChara cc = GetCharaData(cm.id);
+                        m_charaPos.Add(new RenterixScriptMoveCharaPos(cm.id, cm.time, (int)(cc.GetX()), (int)(cc.GetY()), cm.x, cm.y));
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE_WAIT:
+                    {
+                        if(m_charaPos.Count > 0)
+                        {
+                            return;
+                        }
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_OFF:
+                    {
+                        GetCharaData(((RenterixScriptCharaOff)(m_scriptData[nowScriptNo])).id).SetVisible(false);
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_SET_FACE:
+                    {
+                        RenterixScriptCharaSetFace cf = (RenterixScriptCharaSetFace)(m_scriptData[nowScriptNo]);
+                        GetCharaData(cf.id).SetFace(cf.face);
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_TEXT:
+                    {
+                        RenterixScriptText text = (RenterixScriptText)(m_scriptData[nowScriptNo]);
+                        if(text.name <= 0)
+                        {
+                            m_nameText.text = string.Empty;
+                        } else
+                        {
+                            m_nameText.text = GetNameString(text.name);
+                        }
+                        if (text.text <= 0)
+                        {
+                            m_windowText.SetText(string.Empty);
+                        } else
+                        {
+                            m_windowText.SetText(GetTextString(text.text));
+                        }
+                        m_q = text.q;
+                        if(m_q != null)
+                        {
+                            if(m_q.Count > 0)
+                            {
+                                m_selectButtonNo = -1;
+                                m_selectWait = 1;
+
+                                string[] qTextArray = new string[m_q.Count];
+                                for(int i = 0; i < m_q.Count; i++)
+                                {
+                                    qTextArray[i] = (GetTextString(m_q[i].text));
+                                }
+                                m_selectButton.StartButton(qTextArray);
+                                m_windowText.OnClick();
+                            }
+                        }
+                        if (text.text <= 0)
+                        {
+                            break;
+                        }
+                        m_wait = true;
+                        m_textSkip = false;
+                        stopScriptFlag = true;
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_JUMP:
+                    {
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_MOVE:
+                    {
+                        RenterixScriptMove move = (RenterixScriptMove)(m_scriptData[nowScriptNo]);
+
+                        SetJumpNo(move.id);
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_BWOI:
+                    {
+                        RenterixScriptBwoi bwoi = (RenterixScriptBwoi)(m_scriptData[nowScriptNo]);
+
+                        float time = (float)(bwoi.time) / 1000.0f;
+                        if (m_bwoiNode != null)
+                        {
+                            switch ((ADV_BWOI)(bwoi.flag))
+                            {
+                                case ADV_BWOI.ADV_BLACK_OUT:
+                                    m_bwoiNode.BlackOut(time);
+                                    break;
+                                case ADV_BWOI.ADV_BLACK_IN:
+                                    m_bwoiNode.In(time);
+                                    break;
+                                case ADV_BWOI.ADV_WHITE_OUT:
+                                    m_bwoiNode.WhiteOut(time);
+                                    break;
+                                case ADV_BWOI.ADV_WHITE_IN:
+                                    m_bwoiNode.In(time);
+                                    break;
+                            }
+                        }
+                        m_bwoiFlag = true;
+                        stopScriptFlag = true;
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_SET_FLAG:
+                    {
+                        if(m_flag == null)
+                        {
+                            Debug.Log("エラー FLAG USED");
+                        } else
+                        {
+                            RenterixScriptSetFlag setFlag = (RenterixScriptSetFlag)(m_scriptData[nowScriptNo]);
+
+                            int setFlagIndex = setFlag.id / 32;
+                            int setFlagBit = 1 << (setFlag.id % 32);
+                            if (setFlag.flag != 0)
+                            {
+                                m_flag[setFlagIndex] |= setFlagBit;
+                            }
+                            else
+                            {
+                                m_flag[setFlagIndex] &= ~setFlagBit;
+                            }
+                        }
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_CHECK_FLAG:
+                    {
+                        if (m_flag == null)
+                        {
+                            Debug.Log("エラー FLAG USED");
+                        } else
+                        {
+                            RenterixScriptCheckFlag checkFlag = (RenterixScriptCheckFlag)(m_scriptData[nowScriptNo]);
+
+                            int setFlagIndex = checkFlag.id / 32;
+                            int setFlagBit = 1 << (checkFlag.id % 32);
+                            if ((m_flag[setFlagIndex] & setFlagBit) != 0)
+                            {
+                                SetJumpNo(checkFlag.jump);
+                            }
+                        }
+                    }
+                    break;
+                case ADV_DATA_KIND.ADV_DATA_KIND_FUNCTION:
+                    {
+                        RenterixScriptFunction fn = (RenterixScriptFunction)(m_scriptData[nowScriptNo]);
+                        for (int i = 0; i < m_function.Count; i++)
+                        {
+                            if (m_function[i].id == fn.funcNo)
+                            {
+                                int nRes = m_function[i].func(fn.argArray, m_function[i].setData);
+                                if(nRes >= 0)
+                                {
+                                    SetJumpNo(nRes);
+                                } else if (nRes == (int)(RENTERIX_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_STOP))
+                                {
+                                    return;
+                                } else if (nRes == (int)(RENTERIX_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE))
+                                {
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                    break;
+            }
+            m_scriptNo++;
+        }
+    }
+
+    public void SetJumpNo(int id)
+    {
+        for (int j = 0; j < m_scriptData.Count; j++)
+        {
+            if (m_scriptData[j].kind == ADV_DATA_KIND.ADV_DATA_KIND_JUMP)
+            {
+                if (((RenterixScriptJump)(m_scriptData[j])).id == id)
+                {
+                    m_scriptNo = j;
+                    break;
+                }
+            }
+        }
+    }
+}
