@@ -94,7 +94,7 @@ public class BG040 : QuizBG
 		case 1:
 			if (GlobalData.IsFlag(GlobalData.FLAG_ID.FLAG_ID_CLEAR))
 			{
-				if (!m_hikidashiData.Hikidashi(m_scene, 1, GlobalData.FLAG_ID.FLAG_ID_BG040_ITEM2, GlobalData.FLAG_ID.FLAG_ID_BG040_OPEN2, m_card, m_hikidashi, GameMainScene.ITEM_ID.ITEM_ID_CARD, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_CLOSE_NO, GameMainScene.ITEM_ID.ITEM_ID_NONE, 41, null, null))
+				if (!m_hikidashiData.Hikidashi(m_scene, 1, GlobalData.FLAG_ID.FLAG_ID_BG040_ITEM2, GlobalData.FLAG_ID.FLAG_ID_BG040_OPEN2, m_card, m_hikidashi, GameMainScene.ITEM_ID.ITEM_ID_CARD, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_CLOSE_NO, GameMainScene.ITEM_ID.ITEM_ID_NON, 41, null, null))
 				{
 					return;
 				}

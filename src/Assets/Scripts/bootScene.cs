@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 public class BootScene : ParentScene
 {
 	// Use this for initialization
-	override protected void Start ()
+	new protected void Start ()
 	{
 		base.Start();
 		AdInit();
@@ -43,7 +43,7 @@ public class BootScene : ParentScene
 				if( r == -1 )
 				{
 					SetLoadingVisible( false );
-					StartWindow( GlobalData.GetStringData( "ST_BOOT001" ), WINDOW_TYPE.YESNO_TYPE );
+					StartYNWindow( GlobalData.GetStringData( "ST_BOOT001" ) );
 					m_phase++;
 					BWIn( 0.5f );
 				}

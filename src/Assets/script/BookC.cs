@@ -13,11 +13,11 @@ public class BookC : ItemDetailObject
     protected void Start ()
     {
         ParentScene.SetText(m_text[0],
-            "ST_INFO_" + RenterixMain.RenterixNumberString(30, 3, 10));
+            "ST_INFO_" + AliMain.AliNumberString(30, 3, 10));
         for (int i = 1; i < m_text.Length; i++)
         {
             ParentScene.SetText(m_text[i],
-                "ST_INFO_" + RenterixMain.RenterixNumberString(100 + i - 1, 3, 10));
+                "ST_INFO_" + AliMain.AliNumberString(100 + i - 1, 3, 10));
         }
     }
 

@@ -134,7 +134,7 @@ public static class GlobalData
     }
     static SaveData g_saveData = new SaveData();
     static bool g_titleFirst = true;
-    static RenterixJsonFile g_stringDataFile = null;
+    static AliJsonFile g_stringDataFile = null;
     static List<StringData> g_helpStringData = new List<StringData>();
     static List<StringData> g_stringData = new List<StringData>();
 
@@ -253,7 +253,7 @@ public static class GlobalData
     //---------------------------------------
     public static void SetFlag(FLAG_ID no)
     {
-        RenterixMain.SetBitArray(g_saveData.flag, (int)no);
+        AliMain.SetBitArray(g_saveData.flag, (int)no);
     }
 
     //---------------------------------------
@@ -261,7 +261,7 @@ public static class GlobalData
     //---------------------------------------
     public static bool IsFlag(FLAG_ID no)
     {
-        return RenterixMain.GetBitArray(g_saveData.flag, (int)no);
+        return AliMain.GetBitArray(g_saveData.flag, (int)no);
     }
 
     //---------------------------------------
@@ -307,7 +307,7 @@ public static class GlobalData
     //---------------------------------------
     public static void Init()
     {
-        g_stringDataFile = new RenterixJsonFile("string");
+        g_stringDataFile = new AliJsonFile("string");
         return;
     }
     //---------------------------------------
@@ -324,7 +324,7 @@ public static class GlobalData
             if (g_stringDataFile.IsReadEnd())
             {
                 string[] id = g_stringDataFile.GetIdArray();
-                string lang = RenterixLanguage.GetLanguageName();
+                string lang = AliLanguage.GetLanguageName();
                 string[] data = g_stringDataFile.GetDataArray(lang);
                 g_stringDataFile = null;
                 for (int i = 0; i < id.Length; i++)

@@ -59,7 +59,7 @@ public class SaveData
         int pos = 0;
         SetByteFromInt(bin, data.version, 0);
         pos += 4;
-        SetByteFromInt(bin, data.bgNo, 0);
+        SetByteFromInt(bin, data.bgNo, pos);
         pos += 4;
         if(data.bgm)
         {
@@ -115,7 +115,7 @@ public class SaveData
         }
 
         SaveData data = new SaveData();
-        data.bgNo = SetByteToInt(bin, 0);
+        data.bgNo = SetByteToInt(bin, pos);
         pos += 4;
         if (bin[pos] != 0)
         {

@@ -59,6 +59,7 @@ public class GameMainScene : ParentScene
     private bool m_saveMemoData = false;
     public enum ITEM_ID
     {
+        ITEM_ID_NON = 0,
         ITEM_ID_BOOKA = 1,
         ITEM_ID_KUTUSHITA = 2,
         ITEM_ID_PATO = 3,
@@ -90,6 +91,25 @@ public class GameMainScene : ParentScene
         ITEM_ID_BOOKB,
         ITEM_ID_BOOKC,
         ITEM_ID_CARD,
+    }
+    public enum BG_ID
+    {
+        BG_ID_37 = 37,
+        BG_ID_70 = 70,
+        BG_ID_72 = 72,
+        BG_ID_73 = 73,
+        BG_ID_74 = 74,
+        BG_ID_75 = 75,
+        BG_ID_76 = 76,
+        BG_ID_78 = 78,
+        BG_ID_79 = 79,
+        BG_ID_80 = 80,
+        BG_ID_81 = 81,
+        BG_ID_82 = 82,
+        BG_ID_83 = 83,
+        BG_ID_84 = 84,
+        BG_ID_85 = 85,
+        BG_ID_86 = 86,
     }
     public void StartGameSave()
     {

@@ -29,7 +29,7 @@ public class BG026 : QuizBG
 				m_scene,
 				GlobalData.FLAG_ID.FLAG_ID_BG026_ITEM, m_card,
 				GameMainScene.ITEM_ID.ITEM_ID_CARD,
-				GameMainScene.ITEM_ID.ITEM_NULL);
+				GameMainScene.ITEM_ID.ITEM_ID_NON);
 		m_scene.KetteiSePlay();
 	}
 }

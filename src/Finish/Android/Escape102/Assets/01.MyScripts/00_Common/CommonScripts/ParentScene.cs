@@ -646,7 +646,7 @@ public class ParentScene : MonoBehaviour
 	{
 		int[] data = (int[])setData;
 		AliLanguage.ALI_LANGUAGE lang = AliLanguage.g_lang;
-		if (lang == AliLanguage.ALI_LANGUAGE.ALI_LANGUAGE_JP)
+		if (lang == AliLanguage.ALI_LANGUAGE.ALI_LANGUAGE_JA)
 			return data[0];
 		return -2;
 	}

@@ -5,7 +5,7 @@ using UnityEngine.AddressableAssets;
 using UnityEngine.ResourceManagement.ResourceProviders;
 using DG.Tweening;
 
-public class RenterixScript : MonoBehaviour {
+public class AliScript : MonoBehaviour {
     public enum ADV_DATA_KIND
     {
         ADV_DATA_KIND_BG = 1,               //背景表示
@@ -58,10 +58,10 @@ public class RenterixScript : MonoBehaviour {
 
     public Text m_nameText;
 
-    public RenterixText m_windowText;
+    public AliText m_windowText;
 
     int m_selectButtonNo;
-    public RenterixScriptSelectButton m_selectButton;
+    public AliScriptSelectButton m_selectButton;
 
     bool m_wait;
     bool m_textSkip;
@@ -80,7 +80,7 @@ public class RenterixScript : MonoBehaviour {
     List<ScriptCharaData> m_charaData = new List<ScriptCharaData>();
     List<ScriptBgData> m_bgData = new List<ScriptBgData>();
     List<RenterixScriptTextQ> m_q;
-    RenterixJsonString m_stringDataFile;
+    AliJsonString m_stringDataFile;
 
     List<StringIdData> m_nameString;
     List<StringIdData> m_textString;
@@ -142,7 +142,7 @@ public class RenterixScript : MonoBehaviour {
     {
         public int id;
         public GameObject obj;
-        public RenterixScriptChara chara;
+        public AliScriptChara chara;
         public bool resLoadFlag;
         Transform parent;
         public ScriptCharaData(int _id, string fileName, Transform _parent)
@@ -154,7 +154,7 @@ public class RenterixScript : MonoBehaviour {
             Addressables.Instantiate<GameObject>(fileName).Completed += (op) => {
                 GameObject _op = op.Result;
                 _op.transform.SetParent(parent);
-                chara = _op.GetComponent<RenterixScriptChara>();
+                chara = _op.GetComponent<AliScriptChara>();
                 chara.SetVisible(false);
                 obj = _op;
             };
@@ -163,7 +163,7 @@ public class RenterixScript : MonoBehaviour {
         {
             id = _id;
             obj = _chara;
-            chara = obj.GetComponent<RenterixScriptChara>();
+            chara = obj.GetComponent<AliScriptChara>();
             resLoadFlag = false;
         }
     }
@@ -433,13 +433,13 @@ public class RenterixScript : MonoBehaviour {
 
         for(int i = 0; i < data.Length / 4; i++)
         {
-            int conditonCnt = RenterixMain.GetByteToInt(data, i * 4);
+            int conditonCnt = AliMain.GetByteToInt(data, i * 4);
             bool trueFlag = true;
             for (int j = 0; j < conditonCnt; j++)
             {
-                int fid = RenterixMain.GetByteToInt(data, (i + 1 + (j * 3)) * 4);
-                int cid = RenterixMain.GetByteToInt(data, (i + 2 + (j * 3)) * 4);
-                int num = RenterixMain.GetByteToInt(data, (i + 3 + (j * 3)) * 4);
+                int fid = AliMain.GetByteToInt(data, (i + 1 + (j * 3)) * 4);
+                int cid = AliMain.GetByteToInt(data, (i + 2 + (j * 3)) * 4);
+                int num = AliMain.GetByteToInt(data, (i + 3 + (j * 3)) * 4);
                 ConditonFuncData cfd = new ConditonFuncData(fid, cid, num);
 
                 int nRes = m_conditionFunction.Invoke(cfd, m_conditionFunctionData);
@@ -452,7 +452,7 @@ public class RenterixScript : MonoBehaviour {
             i += conditonCnt * 3 + 1;
             if(trueFlag)
             {
-                return RenterixMain.GetByteToInt(data, i * 4);
+                return AliMain.GetByteToInt(data, i * 4);
             }
         }
 
@@ -468,7 +468,7 @@ public class RenterixScript : MonoBehaviour {
         }
         m_stop = true;
         m_scriptInit = false;
-        m_stringDataFile = new RenterixJsonString(textFileName);
+        m_stringDataFile = new AliJsonString(textFileName);
         m_scriptDataFile = null;
         
         Addressables.Instantiate<TextAsset>(scriptFileName).Completed += (op) => {
@@ -508,7 +508,7 @@ public class RenterixScript : MonoBehaviour {
 
         return false;
     }
-    public RenterixScriptChara GetCharaData(int id)
+    public AliScriptChara GetCharaData(int id)
     {
         for(int i = 0; i < m_charaData.Count; i++)
         {
@@ -520,7 +520,7 @@ public class RenterixScript : MonoBehaviour {
 
         return null;
     }
-    public void ChangeCharaOrder(int id, int pos)
+    public void ChangeCharaOrder(int id, int pos = -1)
     {
         GetCharaData(id).MovePos(pos);
     }
@@ -664,34 +664,34 @@ public class RenterixScript : MonoBehaviour {
                 m_bwoiFlag = false;
                 for (int i = 0; i < data.Length / 4; i++)
                 {
-                    switch ((ADV_DATA_KIND)(RenterixMain.GetByteToInt(data, i * 4)))
+                    switch ((ADV_DATA_KIND)(AliMain.GetByteToInt(data, i * 4)))
                     {
                         case ADV_DATA_KIND.ADV_DATA_KIND_BG:
                             i++;
-                            m_scriptData.Add(new RenterixScriptBg(RenterixMain.GetByteToInt(data, i * 4)));
+                            m_scriptData.Add(new RenterixScriptBg(AliMain.GetByteToInt(data, i * 4)));
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA:
                             RenterixScriptAdvChara chara = new RenterixScriptAdvChara();
                             i++;
-                            chara.id = RenterixMain.GetByteToInt(data, i * 4);
+                            chara.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            chara.face = RenterixMain.GetByteToInt(data, i * 4);
+                            chara.face = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            chara.x = RenterixMain.GetByteToInt(data, i * 4);
+                            chara.x = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            chara.y = -RenterixMain.GetByteToInt(data, i * 4);
+                            chara.y = -AliMain.GetByteToInt(data, i * 4);
                             m_scriptData.Add(chara);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE:
                             RenterixScriptCharaMove cm = new RenterixScriptCharaMove();
                             i++;
-                            cm.id = RenterixMain.GetByteToInt(data, i * 4);
+                            cm.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            cm.time = RenterixMain.GetByteToInt(data, i * 4);
+                            cm.time = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            cm.x = RenterixMain.GetByteToInt(data, i * 4);
+                            cm.x = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            cm.y = -RenterixMain.GetByteToInt(data, i * 4);
+                            cm.y = -AliMain.GetByteToInt(data, i * 4);
                             m_scriptData.Add(cm);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE_WAIT:
@@ -701,25 +701,25 @@ public class RenterixScript : MonoBehaviour {
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_OFF:
                             RenterixScriptCharaOff cf = new RenterixScriptCharaOff();
                             i++;
-                            cf.id = RenterixMain.GetByteToInt(data, i * 4);
+                            cf.id = AliMain.GetByteToInt(data, i * 4);
                             m_scriptData.Add(cf);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_SET_FACE:
                             RenterixScriptCharaSetFace csf = new RenterixScriptCharaSetFace();
                             i++;
-                            csf.id = RenterixMain.GetByteToInt(data, i * 4);
+                            csf.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            csf.face = RenterixMain.GetByteToInt(data, i * 4);
+                            csf.face = AliMain.GetByteToInt(data, i * 4);
                             m_scriptData.Add(csf);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_TEXT:
                             RenterixScriptText text = new RenterixScriptText();
                             i++;
-                            text.name = RenterixMain.GetByteToInt(data, i * 4);
+                            text.name = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            text.text = RenterixMain.GetByteToInt(data, i * 4);
+                            text.text = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            int textQCnt = RenterixMain.GetByteToInt(data, i * 4);
+                            int textQCnt = AliMain.GetByteToInt(data, i * 4);
                             if(textQCnt > 0)
                             {
                                 text.q = new List<RenterixScriptTextQ>();
@@ -727,9 +727,9 @@ public class RenterixScript : MonoBehaviour {
                                 {
                                     RenterixScriptTextQ textQ = new RenterixScriptTextQ();
                                     i++;
-                                    textQ.text = RenterixMain.GetByteToInt(data, i * 4);
+                                    textQ.text = AliMain.GetByteToInt(data, i * 4);
                                     i++;
-                                    textQ.jump = RenterixMain.GetByteToInt(data, i * 4);
+                                    textQ.jump = AliMain.GetByteToInt(data, i * 4);
                                     text.q.Add(textQ);
                                 }
                             }
@@ -737,44 +737,44 @@ public class RenterixScript : MonoBehaviour {
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_JUMP:
                             i++;
-                            m_scriptData.Add(new RenterixScriptJump(RenterixMain.GetByteToInt(data, i * 4)));
+                            m_scriptData.Add(new RenterixScriptJump(AliMain.GetByteToInt(data, i * 4)));
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_MOVE:
                             i++;
-                            m_scriptData.Add(new RenterixScriptMove(RenterixMain.GetByteToInt(data, i * 4)));
+                            m_scriptData.Add(new RenterixScriptMove(AliMain.GetByteToInt(data, i * 4)));
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_BWOI:
                             RenterixScriptBwoi bwoi = new RenterixScriptBwoi();
                             i++;
-                            bwoi.flag = RenterixMain.GetByteToInt(data, i * 4);
+                            bwoi.flag = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            bwoi.time = RenterixMain.GetByteToInt(data, i * 4);
+                            bwoi.time = AliMain.GetByteToInt(data, i * 4);
                             m_scriptData.Add(bwoi);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_SET_FLAG:
                             RenterixScriptSetFlag sf = new RenterixScriptSetFlag();
                             i++;
-                            sf.id = RenterixMain.GetByteToInt(data, i * 4);
+                            sf.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            sf.flag = RenterixMain.GetByteToInt(data, i * 4);
+                            sf.flag = AliMain.GetByteToInt(data, i * 4);
                             m_scriptData.Add(sf);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHECK_FLAG:
                             RenterixScriptCheckFlag cf2 = new RenterixScriptCheckFlag();
                             i++;
-                            cf2.id = RenterixMain.GetByteToInt(data, i * 4);
+                            cf2.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            cf2.jump = RenterixMain.GetByteToInt(data, i * 4);
+                            cf2.jump = AliMain.GetByteToInt(data, i * 4);
                             m_scriptData.Add(cf2);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_LOAD_BG:
                             i++;
-                            int id = RenterixMain.GetByteToInt(data, i * 4);
+                            int id = AliMain.GetByteToInt(data, i * 4);
                             SetBgNode(id, "bg" + id);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_LOAD_CHARA:
                             i++;
-                            int cid = RenterixMain.GetByteToInt(data, i * 4);
+                            int cid = AliMain.GetByteToInt(data, i * 4);
                             if (!CharaDataRepos(cid))
                             {
                                 SetCharaData(cid, "chara" + cid);
@@ -783,14 +783,14 @@ public class RenterixScript : MonoBehaviour {
                         case ADV_DATA_KIND.ADV_DATA_KIND_FUNCTION:
                             RenterixScriptFunction fn = new RenterixScriptFunction();
                             i++;
-                            fn.funcNo = RenterixMain.GetByteToInt(data, i * 4);
+                            fn.funcNo = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            int argNum = RenterixMain.GetByteToInt(data, i * 4);
+                            int argNum = AliMain.GetByteToInt(data, i * 4);
                             int [] argArray = new int[argNum];
                             for(int j = 0; j < argNum; j++)
                             {
                                 i++;
-                                argArray[j] = RenterixMain.GetByteToInt(data, i * 4);
+                                argArray[j] = AliMain.GetByteToInt(data, i * 4);
                             }
                             fn.argArray = argArray;
 
@@ -873,7 +873,7 @@ public class RenterixScript : MonoBehaviour {
                 {
                     m_charaPos[i].deltaTime = time;
                 }
-                RenterixScriptChara chara = GetCharaData(m_charaPos[i].id);
+                AliScriptChara chara = GetCharaData(m_charaPos[i].id);
                 float stime = m_charaPos[i].deltaTime / time;
                 chara.SetX(m_charaPos[i].sx * (1.0f - stime) + m_charaPos[i].ex * stime);
                 chara.SetY(m_charaPos[i].sy * (1.0f - stime) + m_charaPos[i].ey * stime);
@@ -976,7 +976,7 @@ public class RenterixScript : MonoBehaviour {
                 case ADV_DATA_KIND.ADV_DATA_KIND_CHARA:
                     {
                         RenterixScriptAdvChara chara = (RenterixScriptAdvChara)(m_scriptData[nowScriptNo]);
-                        RenterixScriptChara _chara = GetCharaData(chara.id);
+                        AliScriptChara _chara = GetCharaData(chara.id);
                         _chara.SetX(chara.x);
                         _chara.SetY(chara.y);
                         _chara.SetFace(chara.face);
@@ -986,7 +986,7 @@ public class RenterixScript : MonoBehaviour {
                 case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE:
                     {
                         RenterixScriptCharaMove cm = (RenterixScriptCharaMove)(m_scriptData[nowScriptNo]);
-                        RenterixScriptChara cc = GetCharaData(cm.id);
+                        AliScriptChara cc = GetCharaData(cm.id);
                         m_charaPos.Add(new RenterixScriptMoveCharaPos(cm.id, cm.time, (int)(cc.GetX()), (int)(cc.GetY()), cm.x, cm.y));
                     }
                     break;
