@@ -52,7 +52,22 @@ public static class Escape102Host
 	// ----------------------------------------
 	// Frames
 
-	public static void Frame() { Host.Frame(FRAME_TIME); }
+	// When true, each frame also waits out its 1/30 s of real time, as on the phone, so that the game's file threads
+	// (AliFile) and web requests keep pace with the frames as they do there. The example program plays in real time.
+	public static bool RealTime { get; set; }
+	static readonly System.Diagnostics.Stopwatch s_clock = System.Diagnostics.Stopwatch.StartNew();
+	static double s_nextFrame;
+
+	public static void Frame()
+	{
+		if (RealTime)
+		{
+			double now = s_clock.Elapsed.TotalSeconds;
+			if (s_nextFrame > now) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(s_nextFrame - now));
+			s_nextFrame = Math.Max(now, s_nextFrame) + FRAME_TIME;
+		}
+		Host.Frame(FRAME_TIME);
+	}
 
 	public static void Run(float seconds)
 	{

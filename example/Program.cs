@@ -10,6 +10,7 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
+		Escape102Host.RealTime = true;
 		Escape102Host.Start();
 		Escape102Host.PrintChanges();
 		string line;

@@ -123,11 +123,13 @@ public static class Scenes
 			case ITEM_ID.ITEM_ID_BOOKA:
 			case ITEM_ID.ITEM_ID_BOOKB:
 				BookA book = Make<BookA>(name, window.m_itemParent.transform);
-				book.m_textName = id == ITEM_ID.ITEM_ID_BOOKA ? "ST_BOOKA" : "ST_BOOKB";
+				book.m_textName = "ST_INFO_" + ((int)id).ToString("000");	// the book's title
 				Fill(book);
 				break;
 			case ITEM_ID.ITEM_ID_BOOKC:
-				Fill(Make<BookC>(name, window.m_itemParent.transform), ("m_page", 3, 0), ("m_text", 4, 0));
+				// the title (ST_INFO_030) and a text on each of its pages (ST_INFO_100..102)
+				BookC picture = Fill(Make<BookC>(name, window.m_itemParent.transform), ("m_page", 3, 0), ("m_text", 4, 0));
+				for (int i = 0; i < picture.m_page.Length; i++) Under(picture.m_text[i + 1], picture.m_page[i]);
 				break;
 			case ITEM_ID.ITEM_ID_PATO:
 				Fill(Make<Pato>(name, window.m_itemParent.transform), ("m_img", 4, 0));
@@ -170,7 +172,7 @@ public static class Scenes
 		ScrollRect scroll = Make<ScrollRect>("AnswerScroll", menu.m_answerBG.transform);
 		menu.m_answerContent = Make("Content", scroll.transform);
 		Set(menu, "m_scrollRect", scroll);
-		Fill(menu, ("m_info", 5, 0), ("m_infoText", 5, 0));
+		Fill(menu, ("m_info", 4, 0), ("m_infoText", 4, 0));	// ST_MENU011..013 and 019
 		// what shows only with its window
 		foreach (string field in new[] { "m_bgmVolume", "m_seVolume", "m_bgmVolumeNon", "m_seVolumeNon", "m_answerButton",
 			"m_answerButton2", "m_titleButton", "m_fpsText", "m_hint" })
@@ -215,8 +217,8 @@ public static class Scenes
 	{
 		AliScript script = Make<AliScript>("AliScript", parent, typeof(Animator));
 		script.m_windowText = Fill(Make<AliText>("AliText", script.transform), ("m_mainText", 3, 0), ("m_rubyText", 3, 0));
-		foreach (Text t in script.m_windowText.m_mainText) Size(t, 28, 460, 40);
-		foreach (Text t in script.m_windowText.m_rubyText) Size(t, 14, 460, 16);
+		foreach (Text t in script.m_windowText.m_mainText) Size(t, 24, 480, 32);
+		foreach (Text t in script.m_windowText.m_rubyText) Size(t, 12, 480, 14);
 		script.m_selectButton = Fill(Make<AliScriptSelectButton>("SelectButton", script.transform, typeof(Animator)), ("m_buttonText", 3, 0));
 		return Fill(script);
 	}

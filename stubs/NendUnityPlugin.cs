@@ -17,20 +17,19 @@ namespace NendUnityPlugin.AD
 	// A component, as in the SDK; after each Show it reports AdFailedToReceive on its next Update
 	public class NendAdBanner : MonoBehaviour
 	{
-		bool m_shown;
-		bool m_failPending;
+		bool m_failPending;	// shown, and not yet told that no ad came
 
 		public event EventHandler<NendUnityPlugin.Common.NendAdErrorEventArgs> AdFailedToReceive;
 #pragma warning disable 0067	// never raised: no ad is served
 		public event EventHandler AdReceived;
 #pragma warning restore 0067
 
-		public void Show() { m_shown = true; m_failPending = true; }
-		public void Hide() { m_shown = false; m_failPending = false; }
+		public void Show() { m_failPending = true; }
+		public void Hide() { m_failPending = false; }
 
 		void Update()
 		{
-			if (!m_shown || !m_failPending) return;
+			if (!m_failPending) return;
 			m_failPending = false;
 			if (AdFailedToReceive != null) AdFailedToReceive(this, new NendUnityPlugin.Common.NendAdErrorEventArgs());
 		}

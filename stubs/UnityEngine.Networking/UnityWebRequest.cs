@@ -81,11 +81,11 @@ namespace UnityEngine.Networking
 			m_done = true;
 		}
 
-		// As Unity's WWW escaping: UTF-8 bytes, space as '+', the rest of the URL-special characters as %xx
+		// As Unity's WWWTranscoder.URLEncode: UTF-8 bytes, space as '+', control, non-ASCII and forbidden bytes as %xx
 		public static string EscapeURL(string s)
 		{
 			if (s == null) return null;
-			const string forbidden = " !\"#$%&'()*+,/:;<=>?@[\\]^`{|}~";
+			const string forbidden = "@&;:<>=?\"'/\\!#%+$,{}|^[]`";	// Unity's WWWTranscoder.urlForbidden
 			StringBuilder sb = new StringBuilder();
 			foreach (byte b in Encoding.UTF8.GetBytes(s)) {
 				if (b == ' ') sb.Append('+');
