@@ -16,19 +16,19 @@ public static class Escape102Host
 	public const int FPS = 30;
 	public const float FRAME_TIME = 1f / FPS;
 
-	static readonly Dictionary<Text, string> s_texts = new Dictionary<Text, string>();
+	static readonly Dictionary<Text, string> s_texts = new Dictionary<Text, string>(ReferenceEqualityComparer.Instance);
 	static int s_bg = int.MinValue;
 	static Vector3 s_pointer;
 
 	// The scene loaded last
 	public static string SceneName { get; private set; }
 
-	// A fresh start of the app: a new engine, the game's static data as a new process has it, the main objects, the
-	// prefabs, then BootScene. Nothing runs until the first frame.
+	// A fresh start of the app: a new engine, fresh save data in memory (as a new process has; the string table, once
+	// read, stays), the main objects, the prefabs, then BootScene. Nothing runs until the first frame.
 	public static void Start()
 	{
 		Host.Reset();
-		typeof(GlobalData).TypeInitializer.Invoke(null, null);
+		GlobalData.SetSaveData(new SaveData());
 		s_texts.Clear();
 		s_bg = int.MinValue;
 		s_pointer = Vector3.zero;
