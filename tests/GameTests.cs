@@ -351,4 +351,27 @@ public class GameTests : GameTest
 		Tap("Detail030", "OnClick", 0);
 		Assert.Equal("", Pages());
 	}
+
+	// ----------------------------------------
+	// Sound: the tap water (after the clear) loops on its own channel until the tap is turned off or the game is left
+
+	[Fact]
+	public void Tap_water_loops_until_turned_off_or_left()
+	{
+		GameMainScene g = StartGame(FLAG_ID.FLAG_ID_CLEAR, FLAG_ID.FLAG_ID_SCRIPT_SP_001);
+		int water = (int)GLOBAL_SE_DEFINE.GLOBAL_SE_WATER_NO;
+		Tap("GameMainScene", "ChangeBG", 40);
+		Tap("BG040", "OnClick", 0);
+		Run(3f);	// three lengths of the one-second clip
+		Assert.True(g.IsSePlay(water));
+		Assert.False(g.IsSePlay((int)GLOBAL_SE_DEFINE.GLOBAL_SE_JAGUCHI_NO));
+		Tap("BG040", "OnClick", 0);
+		Assert.False(g.IsSePlay(water));
+		Assert.Contains("audio stop GLOBAL_SE_WATER_NO", Output.ToString());
+
+		Tap("BG040", "OnClick", 0);
+		Assert.True(g.IsSePlay(water));
+		g.ToTitle();
+		Assert.False(g.IsSePlay(water));
+	}
 }
