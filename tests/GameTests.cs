@@ -371,6 +371,18 @@ public class GameTests : GameTest
 
 		Tap("BG040", "OnClick", 0);
 		Assert.True(g.IsSePlay(water));
+		Tap("GameMainScene", "ChangeBG", 39);	// leaving the room stops it; back in 40 the tap is off again
+		Assert.False(g.IsSePlay(water));
+		Tap("GameMainScene", "ChangeBG", 40);
+		Output.GetStringBuilder().Clear();
+		Tap("BG040", "OnClick", 0);
+		Tap("BG040", "OnClick", 0);
+		Assert.Single(Output.ToString().Split('\n'), l => l.StartsWith("audio play GLOBAL_SE_WATER_NO"));
+		Assert.Single(Output.ToString().Split('\n'), l => l.StartsWith("audio stop GLOBAL_SE_WATER_NO"));
+		Run(1f);	// the four channels free again
+
+		Tap("BG040", "OnClick", 0);
+		Assert.True(g.IsSePlay(water));
 		g.ToTitle();
 		Assert.False(g.IsSePlay(water));
 	}

@@ -28,6 +28,7 @@ public class QuizData : MonoBehaviour
         }
         if (m_nowBg != null)
         {
+            m_scene.SeAllLoopStop();
             m_nowBg.gameObject.SetActive(false);
         }
         m_nowBg = trans.GetComponent<QuizBG>();
