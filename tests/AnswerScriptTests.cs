@@ -1,6 +1,7 @@
 // Jobs 10-12: the ad-unlocked answers and the hint, the story scripts, the clear and the card script.
 using System;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -165,6 +166,9 @@ public class AnswerScriptTests : GameTest
 		Tap(); Tap();
 		Until(script.IsStop, 2f, "end of the opening");
 		Assert.True(IsFlag(FLAG_ID.FLAG_ID_SCRIPT_001));
+		Escape102Host.Get<GameMainScene>("GameMainScene").ScriptSetCharaAlpha(new[] { 1, 51, 0 }, null);	// a fade of no time
+		Escape102Host.Frame();
+		Assert.Equal(0.2f, me.m_image[0].color.a);
 		UntilIo(() => Saved() != null && AliMain.GetBitArray(Saved().flag, (int)FLAG_ID.FLAG_ID_SCRIPT_001), "saved");
 	}
 
@@ -175,7 +179,7 @@ public class AnswerScriptTests : GameTest
 	{
 		StartGame();
 		AliText window = Escape102Host.Get<AliScript>("AliScript").m_windowText;
-		window.SetText("<color=#f00>あい</color>" + new string('う', 18) + "。えお\n二\n三");
+		window.SetText("<color=#f00>あい</color>" + new string('う', 18) + "。えお\n二\n三四");
 		Until(() => window.m_mainText[0].text != "", 1f, "typing");
 		Assert.Equal("<color=#f00>あ</color>", window.m_mainText[0].text);
 		Until(() => window.m_mainText[2].text == "二", 10f, "three lines");
@@ -185,9 +189,17 @@ public class AnswerScriptTests : GameTest
 		Assert.False(window.IsEnd());
 		Assert.False(window.OnClick());
 		Assert.Equal(new[] { "えお", "二", "" }, window.m_mainText.Select(t => t.text));
+		Until(() => window.m_mainText[2].text != "", 1f, "fourth line typing");
+		Assert.Equal("三", window.m_mainText[2].text);	// from its first letter
 		Until(window.IsEnd, 2f, "fourth line");
-		Assert.Equal("三", window.m_mainText[2].text);
+		Assert.Equal("三四", window.m_mainText[2].text);
 		Assert.True(window.OnClick());
+		// a closing tag with nothing open is typed as it stands
+		Thread typing = new Thread(() => window.SetText("あ</b>い")) { IsBackground = true };
+		typing.Start();
+		Assert.True(typing.Join(2000), "SetText did not return");
+		Until(window.IsEnd, 2f, "stray tag");
+		Assert.Equal("あ</b>い", window.m_mainText[0].text);
 	}
 
 	// After the clear, the next game plays script 6, which ends asking for a review: yes opens the store page

@@ -79,6 +79,11 @@ public class CreditAdsHttpTests : GameTest
 		Assert.False(main.IsSuccessAd());
 		Until(main.IsStopAd, 5f, "no ad again");
 		Assert.False(main.IsSuccessAd());
+		// with no Google ids the request ends unrewarded too
+		main.AdInit(true, "", "", "", "", "", false, false, "", "", "");
+		main.StartAd();
+		Until(main.IsStopAd, 5f, "no Google ids");
+		Assert.False(main.IsSuccessAd());
 	}
 
 	// ----------------------------------------

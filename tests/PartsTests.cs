@@ -127,6 +127,14 @@ public class PartsTests : GameTest
 			Until(en.IsInit, 1f, "English");
 			Assert.Equal("Me", en.GetStringData("ST_NAME0001"));
 			Assert.Equal("", en.GetStringData("ST_TEXT0001"));	// left out by the index check
+			AliLanguage.g_lang = AliLanguage.ALI_LANGUAGE.ALI_LANGUAGE_NL;
+			Assert.Equal("NL", AliLanguage.GetLanguageName());
+			AliJsonString nl = new AliJsonString("text1");	// no Dutch column: English
+			Until(nl.IsInit, 1f, "no column");
+			Assert.Equal("Me", nl.GetStringData("ST_NAME0001"));
+			AliJsonString none = new AliJsonString("nothing");
+			Until(none.IsInit, 1f, "no table");
+			Assert.Equal("", none.GetStringData("ST_NAME0001"));
 		}
 		finally
 		{
@@ -175,8 +183,11 @@ public class PartsTests : GameTest
 		save.SaveFileData("e2.bin", data);
 		AliFile cache = new AliFile();
 		cache.SaveAssetsFileData("e2.bin", new byte[] { 9 });
-		UntilIo(() => save.IsEnd() && cache.IsEnd(), "saved");
+		AliFile failed = new AliFile();
+		failed.SaveFileData("none/e2.bin", data);	// no such folder
+		UntilIo(() => save.IsEnd() && cache.IsEnd() && failed.IsEnd(), "saved");
 		Assert.Equal(data, File.ReadAllBytes(SavedFile("e2.bin")));
+		Assert.Null(failed.GetData());
 
 		AliFile load = new AliFile(), loadCache = new AliFile(), missing = new AliFile();
 		load.LoadFileData("e2.bin");

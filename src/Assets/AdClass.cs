@@ -107,7 +107,7 @@ public class AdClass
 
 	public void GoogleHandleRewardBasedVideoFailedToLoad(object sender,AdFailedToLoadEventArgs args)
     {
-		Debug.Log("GoogleAdsFailed:" + args.Message);
+		Debug.Log("GoogleAdsFailed:" + args?.Message);
 		if(m_amazonFlag) {
 			m_interMove = 100;
 		}

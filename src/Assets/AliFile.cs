@@ -73,7 +73,13 @@ public class AliFile
 
     private void FileWrite()
     {
-        File.WriteAllBytes(m_path,m_data);
+        try {
+            File.WriteAllBytes(m_path,m_data);
+        }
+        catch(Exception) {
+            m_data = null;
+        }
+
         m_end = true;
     }
 

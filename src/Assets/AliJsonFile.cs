@@ -26,6 +26,7 @@ public class AliJsonFile
 			catch(Exception) {
 				m_data = null;
 			}
+			Addressables.Release(op);
 
 			m_end = true;
 		};

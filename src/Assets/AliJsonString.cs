@@ -52,11 +52,11 @@ public class AliJsonString : AliJsonFile
 
 				var langName = AliLanguage.GetLanguageName();
 
-				var datas = GetDataArray(langName);
+				var datas = GetDataArray(langName) ?? GetDataArray(AliLanguage.name[(int)AliLanguage.ALI_LANGUAGE.ALI_LANGUAGE_EN]);
 
 				m_initEnd = true;
 
-				for (int i = 0; i < ids.Length; i++) {
+				for (int i = 0; datas != null && i < ids.Length; i++) {
 					if(m_func == null || m_func(ids,datas,i) == false) {
 						m_stringData.Add(new StringData(ids[i],datas[i]));
 					}

@@ -72,7 +72,7 @@ public class AliLanguage
 		"ET",
 
 		// DUTCH,
-		"NL " ,
+		"NL",
 
 		// CATALAN,
 		"CA",
@@ -189,7 +189,7 @@ public class AliLanguage
 
 	public static ALI_LANGUAGE SetLanguage() {
 		try {
-			AndroidJavaObject clazz = new AndroidJavaObject("com.ValtaNor.language.languagelibrary.LanguageClass");
+			using AndroidJavaObject clazz = new AndroidJavaObject("com.ValtaNor.language.languagelibrary.LanguageClass");
 			if(clazz != null) {
 				int value = clazz.CallStatic<int>("GetLanguage");
 				if(value >= 0) {

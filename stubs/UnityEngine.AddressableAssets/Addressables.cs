@@ -31,7 +31,12 @@ namespace UnityEngine.AddressableAssets
 			return new AsyncOperationHandle<TObject>((TObject)Load(typeof(TObject), key, true));
 		}
 
-		public static bool ReleaseInstance(GameObject instance)
+		// Nothing is cached here: each load reads its asset anew, so a released handle or asset holds nothing more
+		public static void Release<TObject>(TObject handleOrAsset)
+		{
+		}
+
+		public static bool ReleaseInstance(Object instance)
 		{
 			if (instance == null) return false;
 			Object.Destroy(instance);

@@ -60,8 +60,12 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5f;
 	}
 
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
+		public void Dispose()
+		{
+		}
+
 		public AndroidJavaObject(string className, params object[] args)
 		{
 			throw new InvalidOperationException("AndroidJavaObject " + className + ": there is no Java VM here");

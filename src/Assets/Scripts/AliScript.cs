@@ -372,10 +372,12 @@ public class AliScript : MonoBehaviour {
     {
         if(m_conditionDataFile != null)
         {
+            Addressables.Release(m_conditionDataFile);
             m_conditionDataFile = null;
         }
         if(m_scriptDataFile != null)
         {
+            Addressables.ReleaseInstance(m_scriptDataFile);
             m_scriptDataFile = null;
         }
     }
@@ -411,6 +413,11 @@ public class AliScript : MonoBehaviour {
     
     public void SetCondition(string fileName, RenterixScriptFunc func, object funcData)
     {
+        if(m_conditionDataFile != null)
+        {
+            Addressables.Release(m_conditionDataFile);
+            m_conditionDataFile = null;
+        }
         Addressables.LoadAsset<TextAsset>(fileName).Completed += (op) => {
             m_conditionDataFile = op.Result;
         };
@@ -463,7 +470,7 @@ public class AliScript : MonoBehaviour {
     {
         if(m_scriptDataFile != null)
         {
-            Destroy(m_scriptDataFile);
+            Addressables.ReleaseInstance(m_scriptDataFile);
             m_scriptDataFile = null;
         }
         m_stop = true;
@@ -632,7 +639,7 @@ public class AliScript : MonoBehaviour {
             if(m_stringDataFile.IsInit())
             {
                 string[] idArray = m_stringDataFile.GetIdArray();
-                int cnt = idArray.Length;
+                int cnt = idArray != null ? idArray.Length : 0;
                 m_nameString = new List<StringIdData>();
                 m_textString = new List<StringIdData>();
                 for (int i = 0; i < cnt; i++)

@@ -203,8 +203,8 @@ public class AliText : MonoBehaviour {
 				if (end == start + 1) {
 					if (rich.Count > 0) {
 						rich.RemoveAt(rich.Count - 1);
-						pos = start + 1;
 					}
+					pos = start + 1;
 				} else {
 					end = m_text[i].IndexOf(">", start);
 					if (end < 0) {
@@ -269,7 +269,7 @@ public class AliText : MonoBehaviour {
 			m_mainText[m_mainText.Length - 1].text = string.Empty;
 			m_rubyText[m_rubyText.Length - 1].text = string.Empty;
 			m_timer = 0f;
-			m_drawCount = m_mainText.Length - 1;
+			m_drawCount = 0;
 			m_writeLine--;
 		} else {
 			// ﬁ“∞∏¿ﬁ–›∏ÿÇµÇƒÇ›ÇÈ

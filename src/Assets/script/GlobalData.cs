@@ -325,9 +325,9 @@ public static class GlobalData
             {
                 string[] id = g_stringDataFile.GetIdArray();
                 string lang = AliLanguage.GetLanguageName();
-                string[] data = g_stringDataFile.GetDataArray(lang);
+                string[] data = g_stringDataFile.GetDataArray(lang) ?? g_stringDataFile.GetDataArray(AliLanguage.name[(int)AliLanguage.ALI_LANGUAGE.ALI_LANGUAGE_EN]);
                 g_stringDataFile = null;
-                for (int i = 0; i < id.Length; i++)
+                for (int i = 0; data != null && i < id.Length; i++)
                 {
                     if(id[i].IndexOf("ST_HELP") == 0)
                     {

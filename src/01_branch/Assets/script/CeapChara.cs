@@ -24,7 +24,7 @@ public class CeapChara : AliScriptChara {
                 m_alphaTime = m_alphaTimeMax;
                 m_alpha = m_cAlpha;
             }
-            float alpha = m_alpha - ((m_alpha - m_cAlpha) * m_alphaTime / m_alphaTimeMax);
+            float alpha = m_alphaTimeMax > 0.0f ? m_alpha - ((m_alpha - m_cAlpha) * m_alphaTime / m_alphaTimeMax) : m_cAlpha;
             for (int cnt = 0; cnt < m_image.Length; cnt++) {
                 Color c;
                 c = m_image[cnt].color;
