@@ -41,14 +41,14 @@ public class AliScript : MonoBehaviour {
         ADV_WHITE_OUT = 2,      //ホワイトアウト
         ADV_WHITE_IN = 3,      //ホワイトイン
     }
-    public enum RENTERIX_SCRIPT_FUNCTION_RETURN
+    public enum ALI_SCRIPT_FUNCTION_RETURN
     {
         ADV_FUNCTION_RETURN_STOP = -1,
         ADV_FUNCTION_RETURN_CONTINUE = -2,
     }
 
-    public delegate int RenterixScriptFunc(object setData, object scliptData);
-    RenterixScriptFunc m_seFunc;
+    public delegate int AliScriptFunc(object setData, object scliptData);
+    AliScriptFunc m_seFunc;
     
     bool m_stop = true;
     BOMatScript m_bwoiNode;
@@ -69,17 +69,17 @@ public class AliScript : MonoBehaviour {
     bool m_charaLoad;
     int m_scriptNo;
     int m_selectWait;
-    List<RenterixScriptFuncData> m_function = new List<RenterixScriptFuncData>();
+    List<AliScriptFuncData> m_function = new List<AliScriptFuncData>();
 
     bool m_scriptInit;
     List<ADV_DATA_CLASS> m_scriptData;
-    List<RenterixScriptMoveCharaPos> m_charaPos;
+    List<AliScriptMoveCharaPos> m_charaPos;
 
     int [] m_flag;
 
     List<ScriptCharaData> m_charaData = new List<ScriptCharaData>();
     List<ScriptBgData> m_bgData = new List<ScriptBgData>();
-    List<RenterixScriptTextQ> m_q;
+    List<AliScriptTextQ> m_q;
     AliJsonString m_stringDataFile;
 
     List<StringIdData> m_nameString;
@@ -88,7 +88,7 @@ public class AliScript : MonoBehaviour {
     TextAsset m_conditionDataFile;
     TextAsset m_scriptDataFile;
 
-    RenterixScriptFunc m_conditionFunction;
+    AliScriptFunc m_conditionFunction;
     object m_conditionFunctionData;
 
     public const int TEXT_SKIP_SE = 0;
@@ -102,12 +102,12 @@ public class AliScript : MonoBehaviour {
             kind = _kind;
         }
     }
-    class RenterixScriptFuncData
+    class AliScriptFuncData
     {
         public int id;
-        public RenterixScriptFunc func;
+        public AliScriptFunc func;
         public object setData;
-        public RenterixScriptFuncData(int _id, RenterixScriptFunc _func, object _setData)
+        public AliScriptFuncData(int _id, AliScriptFunc _func, object _setData)
         {
             id = _id;
             func = _func;
@@ -195,127 +195,127 @@ public class AliScript : MonoBehaviour {
         }
     }
 
-    class RenterixScriptBg : ADV_DATA_CLASS
+    class AliScriptBg : ADV_DATA_CLASS
     {
         public int id;
-        public RenterixScriptBg(int _id) : base(ADV_DATA_KIND.ADV_DATA_KIND_BG) {
+        public AliScriptBg(int _id) : base(ADV_DATA_KIND.ADV_DATA_KIND_BG) {
             id = _id;
         }
     }
 
-    class RenterixScriptAdvChara : ADV_DATA_CLASS
+    class AliScriptAdvChara : ADV_DATA_CLASS
     {
         public int id;
         public int face;
         public int x;
         public int y;
 
-        public RenterixScriptAdvChara(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA)
+        public AliScriptAdvChara(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA)
         {
             id = _id;
         }
     }
-    class RenterixScriptCharaMove : ADV_DATA_CLASS
+    class AliScriptCharaMove : ADV_DATA_CLASS
     {
         public int id;
         public int time;
         public int x;
         public int y;
 
-        public RenterixScriptCharaMove(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE)
+        public AliScriptCharaMove(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE)
         {
             id = _id;
         }
     }
-    class RenterixScriptCharaMoveWait : ADV_DATA_CLASS
+    class AliScriptCharaMoveWait : ADV_DATA_CLASS
     {
-        public RenterixScriptCharaMoveWait() : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE_WAIT)
+        public AliScriptCharaMoveWait() : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE_WAIT)
         {
         }
     }
-    class RenterixScriptCharaOff : ADV_DATA_CLASS
+    class AliScriptCharaOff : ADV_DATA_CLASS
     {
         public int id;
-        public RenterixScriptCharaOff(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_OFF)
+        public AliScriptCharaOff(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_OFF)
         {
             id = _id;
         }
     }
-    class RenterixScriptCharaSetFace : ADV_DATA_CLASS
+    class AliScriptCharaSetFace : ADV_DATA_CLASS
     {
         public int id;
         public int face;
-        public RenterixScriptCharaSetFace(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_SET_FACE)
+        public AliScriptCharaSetFace(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHARA_SET_FACE)
         {
             id = _id;
         }
     }
 
-    class RenterixScriptTextQ
+    class AliScriptTextQ
     {
         public int text;
         public int jump;
     }
-    class RenterixScriptText : ADV_DATA_CLASS
+    class AliScriptText : ADV_DATA_CLASS
     {
         public int name;
         public int text;
-        public List<RenterixScriptTextQ> q;
-        public RenterixScriptText() : base(ADV_DATA_KIND.ADV_DATA_KIND_TEXT)
+        public List<AliScriptTextQ> q;
+        public AliScriptText() : base(ADV_DATA_KIND.ADV_DATA_KIND_TEXT)
         {
         }
     }
-    class RenterixScriptJump : ADV_DATA_CLASS
+    class AliScriptJump : ADV_DATA_CLASS
     {
         public int id;
-        public RenterixScriptJump(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_JUMP)
+        public AliScriptJump(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_JUMP)
         {
             id = _id;
         }
     }
-    class RenterixScriptMove : ADV_DATA_CLASS
+    class AliScriptMove : ADV_DATA_CLASS
     {
         public int id;
-        public RenterixScriptMove(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_MOVE)
+        public AliScriptMove(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_MOVE)
         {
             id = _id;
         }
     }
-    class RenterixScriptBwoi : ADV_DATA_CLASS
+    class AliScriptBwoi : ADV_DATA_CLASS
     {
         public int flag;
         public int time;
-        public RenterixScriptBwoi() : base(ADV_DATA_KIND.ADV_DATA_KIND_BWOI)
+        public AliScriptBwoi() : base(ADV_DATA_KIND.ADV_DATA_KIND_BWOI)
         {
         }
     }
-    class RenterixScriptSetFlag : ADV_DATA_CLASS
+    class AliScriptSetFlag : ADV_DATA_CLASS
     {
         public int id;
         public int flag;
-        public RenterixScriptSetFlag(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_SET_FLAG)
+        public AliScriptSetFlag(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_SET_FLAG)
         {
             id = _id;
         }
     }
-    class RenterixScriptCheckFlag : ADV_DATA_CLASS
+    class AliScriptCheckFlag : ADV_DATA_CLASS
     {
         public int id;
         public int jump;
-        public RenterixScriptCheckFlag(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHECK_FLAG)
+        public AliScriptCheckFlag(int _id = 0) : base(ADV_DATA_KIND.ADV_DATA_KIND_CHECK_FLAG)
         {
             id = _id;
         }
     }
-    class RenterixScriptFunction : ADV_DATA_CLASS
+    class AliScriptFunction : ADV_DATA_CLASS
     {
         public int funcNo;
         public int[] argArray;
-        public RenterixScriptFunction() : base(ADV_DATA_KIND.ADV_DATA_KIND_FUNCTION)
+        public AliScriptFunction() : base(ADV_DATA_KIND.ADV_DATA_KIND_FUNCTION)
         {
         }
     }
-    class RenterixScriptMoveCharaPos
+    class AliScriptMoveCharaPos
     {
         public int id;
         public int time;
@@ -325,7 +325,7 @@ public class AliScript : MonoBehaviour {
         public int ey;
         public float deltaTime;
 
-        public RenterixScriptMoveCharaPos(int _id, int t, int _sx, int _sy, int _ex, int _ey)
+        public AliScriptMoveCharaPos(int _id, int t, int _sx, int _sy, int _ex, int _ey)
         {
             id = _id;
             time = t;
@@ -354,7 +354,7 @@ public class AliScript : MonoBehaviour {
         return string.Empty;
     }
 
-    public void SetSeFunc(RenterixScriptFunc func)
+    public void SetSeFunc(AliScriptFunc func)
     {
         m_seFunc = func;
     }
@@ -382,7 +382,7 @@ public class AliScript : MonoBehaviour {
         }
     }
 
-    public void SetFunction(RenterixScriptFunc func, int id, object setData)
+    public void SetFunction(AliScriptFunc func, int id, object setData)
     {
         for(int i = 0; i < m_function.Count; i++)
         {
@@ -394,7 +394,7 @@ public class AliScript : MonoBehaviour {
             }
         }
 
-        m_function.Add(new RenterixScriptFuncData(id, func, setData));
+        m_function.Add(new AliScriptFuncData(id, func, setData));
     }
 
     public void TouchFunc()
@@ -411,7 +411,7 @@ public class AliScript : MonoBehaviour {
         }
     }
     
-    public void SetCondition(string fileName, RenterixScriptFunc func, object funcData)
+    public void SetCondition(string fileName, AliScriptFunc func, object funcData)
     {
         if(m_conditionDataFile != null)
         {
@@ -666,7 +666,7 @@ public class AliScript : MonoBehaviour {
                 TextAsset dataFile = m_scriptDataFile;
                 byte[] data = dataFile.bytes;
                 m_scriptData = new List<ADV_DATA_CLASS>();
-                m_charaPos = new List<RenterixScriptMoveCharaPos>();
+                m_charaPos = new List<AliScriptMoveCharaPos>();
 
                 m_bwoiFlag = false;
                 for (int i = 0; i < data.Length / 4; i++)
@@ -675,10 +675,10 @@ public class AliScript : MonoBehaviour {
                     {
                         case ADV_DATA_KIND.ADV_DATA_KIND_BG:
                             i++;
-                            m_scriptData.Add(new RenterixScriptBg(AliMain.GetByteToInt(data, i * 4)));
+                            m_scriptData.Add(new AliScriptBg(AliMain.GetByteToInt(data, i * 4)));
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA:
-                            RenterixScriptAdvChara chara = new RenterixScriptAdvChara();
+                            AliScriptAdvChara chara = new AliScriptAdvChara();
                             i++;
                             chara.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
@@ -690,7 +690,7 @@ public class AliScript : MonoBehaviour {
                             m_scriptData.Add(chara);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE:
-                            RenterixScriptCharaMove cm = new RenterixScriptCharaMove();
+                            AliScriptCharaMove cm = new AliScriptCharaMove();
                             i++;
                             cm.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
@@ -702,17 +702,17 @@ public class AliScript : MonoBehaviour {
                             m_scriptData.Add(cm);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE_WAIT:
-                            RenterixScriptCharaMoveWait cmw = new RenterixScriptCharaMoveWait();
+                            AliScriptCharaMoveWait cmw = new AliScriptCharaMoveWait();
                             m_scriptData.Add(cmw);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_OFF:
-                            RenterixScriptCharaOff cf = new RenterixScriptCharaOff();
+                            AliScriptCharaOff cf = new AliScriptCharaOff();
                             i++;
                             cf.id = AliMain.GetByteToInt(data, i * 4);
                             m_scriptData.Add(cf);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_SET_FACE:
-                            RenterixScriptCharaSetFace csf = new RenterixScriptCharaSetFace();
+                            AliScriptCharaSetFace csf = new AliScriptCharaSetFace();
                             i++;
                             csf.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
@@ -720,7 +720,7 @@ public class AliScript : MonoBehaviour {
                             m_scriptData.Add(csf);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_TEXT:
-                            RenterixScriptText text = new RenterixScriptText();
+                            AliScriptText text = new AliScriptText();
                             i++;
                             text.name = AliMain.GetByteToInt(data, i * 4);
                             i++;
@@ -729,10 +729,10 @@ public class AliScript : MonoBehaviour {
                             int textQCnt = AliMain.GetByteToInt(data, i * 4);
                             if(textQCnt > 0)
                             {
-                                text.q = new List<RenterixScriptTextQ>();
+                                text.q = new List<AliScriptTextQ>();
                                 for (int j = 0; j < textQCnt; j++)
                                 {
-                                    RenterixScriptTextQ textQ = new RenterixScriptTextQ();
+                                    AliScriptTextQ textQ = new AliScriptTextQ();
                                     i++;
                                     textQ.text = AliMain.GetByteToInt(data, i * 4);
                                     i++;
@@ -744,14 +744,14 @@ public class AliScript : MonoBehaviour {
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_JUMP:
                             i++;
-                            m_scriptData.Add(new RenterixScriptJump(AliMain.GetByteToInt(data, i * 4)));
+                            m_scriptData.Add(new AliScriptJump(AliMain.GetByteToInt(data, i * 4)));
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_MOVE:
                             i++;
-                            m_scriptData.Add(new RenterixScriptMove(AliMain.GetByteToInt(data, i * 4)));
+                            m_scriptData.Add(new AliScriptMove(AliMain.GetByteToInt(data, i * 4)));
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_BWOI:
-                            RenterixScriptBwoi bwoi = new RenterixScriptBwoi();
+                            AliScriptBwoi bwoi = new AliScriptBwoi();
                             i++;
                             bwoi.flag = AliMain.GetByteToInt(data, i * 4);
                             i++;
@@ -759,7 +759,7 @@ public class AliScript : MonoBehaviour {
                             m_scriptData.Add(bwoi);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_SET_FLAG:
-                            RenterixScriptSetFlag sf = new RenterixScriptSetFlag();
+                            AliScriptSetFlag sf = new AliScriptSetFlag();
                             i++;
                             sf.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
@@ -767,7 +767,7 @@ public class AliScript : MonoBehaviour {
                             m_scriptData.Add(sf);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHECK_FLAG:
-                            RenterixScriptCheckFlag cf2 = new RenterixScriptCheckFlag();
+                            AliScriptCheckFlag cf2 = new AliScriptCheckFlag();
                             i++;
                             cf2.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
@@ -788,7 +788,7 @@ public class AliScript : MonoBehaviour {
                             }
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_FUNCTION:
-                            RenterixScriptFunction fn = new RenterixScriptFunction();
+                            AliScriptFunction fn = new AliScriptFunction();
                             i++;
                             fn.funcNo = AliMain.GetByteToInt(data, i * 4);
                             i++;
@@ -969,7 +969,7 @@ public class AliScript : MonoBehaviour {
                     {
                         for (int i = 0; i < m_bgData.Count; i++)
                         {
-                            if ((m_bgData[i].id) == ((RenterixScriptBg)(m_scriptData[nowScriptNo])).id)
+                            if ((m_bgData[i].id) == ((AliScriptBg)(m_scriptData[nowScriptNo])).id)
                             {
                                 m_bgData[i].obj.SetActive(true);
                             }
@@ -982,7 +982,7 @@ public class AliScript : MonoBehaviour {
                     break;
                 case ADV_DATA_KIND.ADV_DATA_KIND_CHARA:
                     {
-                        RenterixScriptAdvChara chara = (RenterixScriptAdvChara)(m_scriptData[nowScriptNo]);
+                        AliScriptAdvChara chara = (AliScriptAdvChara)(m_scriptData[nowScriptNo]);
                         AliScriptChara _chara = GetCharaData(chara.id);
                         _chara.SetX(chara.x);
                         _chara.SetY(chara.y);
@@ -992,9 +992,9 @@ public class AliScript : MonoBehaviour {
                     break;
                 case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE:
                     {
-                        RenterixScriptCharaMove cm = (RenterixScriptCharaMove)(m_scriptData[nowScriptNo]);
+                        AliScriptCharaMove cm = (AliScriptCharaMove)(m_scriptData[nowScriptNo]);
                         AliScriptChara cc = GetCharaData(cm.id);
-                        m_charaPos.Add(new RenterixScriptMoveCharaPos(cm.id, cm.time, (int)(cc.GetX()), (int)(cc.GetY()), cm.x, cm.y));
+                        m_charaPos.Add(new AliScriptMoveCharaPos(cm.id, cm.time, (int)(cc.GetX()), (int)(cc.GetY()), cm.x, cm.y));
                     }
                     break;
                 case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE_WAIT:
@@ -1007,18 +1007,18 @@ public class AliScript : MonoBehaviour {
                     break;
                 case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_OFF:
                     {
-                        GetCharaData(((RenterixScriptCharaOff)(m_scriptData[nowScriptNo])).id).SetVisible(false);
+                        GetCharaData(((AliScriptCharaOff)(m_scriptData[nowScriptNo])).id).SetVisible(false);
                     }
                     break;
                 case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_SET_FACE:
                     {
-                        RenterixScriptCharaSetFace cf = (RenterixScriptCharaSetFace)(m_scriptData[nowScriptNo]);
+                        AliScriptCharaSetFace cf = (AliScriptCharaSetFace)(m_scriptData[nowScriptNo]);
                         GetCharaData(cf.id).SetFace(cf.face);
                     }
                     break;
                 case ADV_DATA_KIND.ADV_DATA_KIND_TEXT:
                     {
-                        RenterixScriptText text = (RenterixScriptText)(m_scriptData[nowScriptNo]);
+                        AliScriptText text = (AliScriptText)(m_scriptData[nowScriptNo]);
                         if(text.name <= 0)
                         {
                             m_nameText.text = string.Empty;
@@ -1065,14 +1065,14 @@ public class AliScript : MonoBehaviour {
                     break;
                 case ADV_DATA_KIND.ADV_DATA_KIND_MOVE:
                     {
-                        RenterixScriptMove move = (RenterixScriptMove)(m_scriptData[nowScriptNo]);
+                        AliScriptMove move = (AliScriptMove)(m_scriptData[nowScriptNo]);
 
                         SetJumpNo(move.id);
                     }
                     break;
                 case ADV_DATA_KIND.ADV_DATA_KIND_BWOI:
                     {
-                        RenterixScriptBwoi bwoi = (RenterixScriptBwoi)(m_scriptData[nowScriptNo]);
+                        AliScriptBwoi bwoi = (AliScriptBwoi)(m_scriptData[nowScriptNo]);
 
                         float time = (float)(bwoi.time) / 1000.0f;
                         if (m_bwoiNode != null)
@@ -1104,7 +1104,7 @@ public class AliScript : MonoBehaviour {
                             Debug.Log("エラー FLAG USED");
                         } else
                         {
-                            RenterixScriptSetFlag setFlag = (RenterixScriptSetFlag)(m_scriptData[nowScriptNo]);
+                            AliScriptSetFlag setFlag = (AliScriptSetFlag)(m_scriptData[nowScriptNo]);
 
                             int setFlagIndex = setFlag.id / 32;
                             int setFlagBit = 1 << (setFlag.id % 32);
@@ -1126,7 +1126,7 @@ public class AliScript : MonoBehaviour {
                             Debug.Log("エラー FLAG USED");
                         } else
                         {
-                            RenterixScriptCheckFlag checkFlag = (RenterixScriptCheckFlag)(m_scriptData[nowScriptNo]);
+                            AliScriptCheckFlag checkFlag = (AliScriptCheckFlag)(m_scriptData[nowScriptNo]);
 
                             int setFlagIndex = checkFlag.id / 32;
                             int setFlagBit = 1 << (checkFlag.id % 32);
@@ -1139,7 +1139,7 @@ public class AliScript : MonoBehaviour {
                     break;
                 case ADV_DATA_KIND.ADV_DATA_KIND_FUNCTION:
                     {
-                        RenterixScriptFunction fn = (RenterixScriptFunction)(m_scriptData[nowScriptNo]);
+                        AliScriptFunction fn = (AliScriptFunction)(m_scriptData[nowScriptNo]);
                         for (int i = 0; i < m_function.Count; i++)
                         {
                             if (m_function[i].id == fn.funcNo)
@@ -1148,10 +1148,10 @@ public class AliScript : MonoBehaviour {
                                 if(nRes >= 0)
                                 {
                                     SetJumpNo(nRes);
-                                } else if (nRes == (int)(RENTERIX_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_STOP))
+                                } else if (nRes == (int)(ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_STOP))
                                 {
                                     return;
-                                } else if (nRes == (int)(RENTERIX_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE))
+                                } else if (nRes == (int)(ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE))
                                 {
                                     break;
                                 }
@@ -1170,7 +1170,7 @@ public class AliScript : MonoBehaviour {
         {
             if (m_scriptData[j].kind == ADV_DATA_KIND.ADV_DATA_KIND_JUMP)
             {
-                if (((RenterixScriptJump)(m_scriptData[j])).id == id)
+                if (((AliScriptJump)(m_scriptData[j])).id == id)
                 {
                     m_scriptNo = j;
                     break;
