@@ -580,7 +580,7 @@ public class ParentScene : MonoBehaviour
 		int[] data = (int[])setData;
 		int no = data[0];
 		((AliScript)scliptData).ChangeCharaOrder(no);
-		return -2;
+		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}
 	// アニメキャラアニメ変更
 	public int ScriptCharaAnimFunc(System.Object setData, System.Object scliptData)
@@ -592,7 +592,7 @@ public class ParentScene : MonoBehaviour
 		AliScriptChara chara = ((AliScript)scliptData).GetCharaData(no);
 		chara.SetAnim(anim);
 
-		return -2;
+		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}
 	// アニメキャラアニメチェック
 	public int ScriptCheckAnimFunc(System.Object setData, System.Object scliptData)
@@ -603,15 +603,15 @@ public class ParentScene : MonoBehaviour
 
 		AliScriptChara chara = ((AliScript)scliptData).GetCharaData(no);
 		if (chara.CheckAnim(anim))
-			return -1;
+			return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_STOP;
 
-		return -2;
+		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}
 
 	// シーン変更
 	public virtual int ScriptChangeSceneFunc(System.Object setData, System.Object scliptData)
 	{
-		return -2;
+		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}
 
 	// SE再生
@@ -625,7 +625,7 @@ public class ParentScene : MonoBehaviour
 		}
 		else
 			SEPlay((GLOBAL_SE_DEFINE)data[0]);
-		return -2;
+		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}
 
 	// BGM再生
@@ -633,13 +633,13 @@ public class ParentScene : MonoBehaviour
 	{
 		int[] data = (int[])setData;
 		BGMFadePlay((ParentScene.BGM_NO)data[0]);
-		return -2;
+		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}
 	// BGM停止
 	public int ScriptStopBGM(System.Object setData, System.Object scliptData)
 	{
 		BGMFadeStop();
-		return -2;
+		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}
 	// 言語
 	public int ScriptCheckLanguageJp(System.Object setData, System.Object scliptData)
@@ -648,7 +648,7 @@ public class ParentScene : MonoBehaviour
 		AliLanguage.ALI_LANGUAGE lang = AliLanguage.g_lang;
 		if (lang == AliLanguage.ALI_LANGUAGE.ALI_LANGUAGE_JA)
 			return data[0];
-		return -2;
+		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}
 	// Google
 	public int ScriptCheckGoogle(System.Object setData, System.Object scliptData)
@@ -658,14 +658,14 @@ public class ParentScene : MonoBehaviour
 			{
 			return data[0];
 		}
-		return -2;
+		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}
 	// レビュー依頼
 	public int PleaseReview(System.Object setData, System.Object scliptData)
 	{
 		m_reviewCheck = true;
 		StartYNWindow(GlobalData.GetStringData("ST_GAME001"));
-		return -2;
+		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}
 	// SEPlay
 	public int ScriptSePlay(System.Object setData, System.Object scliptData)
@@ -673,14 +673,14 @@ public class ParentScene : MonoBehaviour
 		if (m_scriptSkip)
 			return 0;
 		int[] data = (int[])setData;
-		if (data[0] == 0)
+		if (data[0] == AliScript.TEXT_SKIP_SE)
 		{
 			if (data[1] == 0)
 				SEPlay(GLOBAL_SE_DEFINE.GLOBAL_SE_PAGE_NO);
 		}
 		else
 		{
-			if (data[0] == 1)
+			if (data[0] == AliScript.BUTTON_SELECT_SE)
 				KetteiSePlay();
 		}
 		return 0;

@@ -25,7 +25,7 @@ public class QuizBG : MonoBehaviour
 	// アイテム使用
 	protected class UseItem
 	{
-		public UseItem(string anim = "", GameMainScene.ITEM_ID itemId = 0, GlobalData.FLAG_ID flag = GlobalData.FLAG_ID.FLAG_ID_NON, int bg = 0, QuizBG numberReset = null, float endTime = 0.5f, bool endClickNgFalse = false)
+		public UseItem(string anim = "", GameMainScene.ITEM_ID itemId = GameMainScene.ITEM_ID.ITEM_ID_NON, GlobalData.FLAG_ID flag = GlobalData.FLAG_ID.FLAG_ID_NON, int bg = 0, QuizBG numberReset = null, float endTime = 0.5f, bool endClickNgFalse = false)
 		{
 			m_animName = anim;
 			m_itemId = itemId;
@@ -215,12 +215,12 @@ public class QuizBG : MonoBehaviour
 		}
 
 		// アイテムを取得する
-		public static void GetItem(GameMainScene scene, GlobalData.FLAG_ID getFlagId, GameObject getItemGameObject, GameMainScene.ITEM_ID detailItemId, GameMainScene.ITEM_ID getItemId = 0)
+		public static void GetItem(GameMainScene scene, GlobalData.FLAG_ID getFlagId, GameObject getItemGameObject, GameMainScene.ITEM_ID detailItemId, GameMainScene.ITEM_ID getItemId = GameMainScene.ITEM_ID.ITEM_ID_NON)
 		{
 			GlobalData.SetFlag(getFlagId);
 			if (getItemGameObject != null)
 				getItemGameObject.SetActive(false);
-			if (getItemId != 0)
+			if (getItemId != GameMainScene.ITEM_ID.ITEM_ID_NON)
 				scene.SetItemList(getItemId);
 			else
 				scene.AddCardNum();
@@ -238,7 +238,7 @@ public class QuizBG : MonoBehaviour
 			GameMainScene.ITEM_ID detailItemId,		// 詳細表示するアイテムID
 			GLOBAL_SE_DEFINE openSe = GLOBAL_SE_DEFINE.GLOBAL_SE_NON_NO,
 			GLOBAL_SE_DEFINE closeSe = GLOBAL_SE_DEFINE.GLOBAL_SE_NON_NO,
-			GameMainScene.ITEM_ID getItemId = 0,	// 取得アイテムID（0ならカード）
+			GameMainScene.ITEM_ID getItemId = GameMainScene.ITEM_ID.ITEM_ID_NON,	// 取得アイテムID（0ならカード）
 			int notClearMoveBg = 0,				// 未クリア時の移動先背景
 			GameObject[] otherOpenItemObject = null, // 開いたときに消すオブジェクト
 			QuizBG resetBG = null				// 取得時に数値をリセットする背景

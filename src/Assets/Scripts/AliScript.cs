@@ -917,7 +917,7 @@ public class AliScript : MonoBehaviour {
                 {
                     if (m_seFunc != null)
                     {
-                        m_seFunc(new int[] { TEXT_SKIP_SE, BUTTON_SELECT_SE }, null);
+                        m_seFunc(new int[] { TEXT_SKIP_SE, 1 }, null);
                     }
                 }
                 m_textSkip = false;

@@ -50,7 +50,7 @@ public class AliScriptChara : MonoBehaviour {
 			}
 		}
 
-		SetFace(1);
+		SetFace((int)CHARA_FACE.CHARA_FACE_NORMAL);
 	}
 
 	// â¡»Ç™å©Ç¬Ç©ÇÈÇ‹Ç≈Ç’ÇÈÇ

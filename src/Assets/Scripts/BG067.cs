@@ -29,7 +29,7 @@ public class BG067 : QuizBG
 			break;
 			case 2:
 			if( GlobalData.IsFlag( GlobalData.FLAG_ID.FLAG_ID_BG070_ITEM)) return;
-			m_scene.ChangeBG( 70);
+			m_scene.ChangeBG( (int)GameMainScene.BG_ID.BG_ID_70);
 			break;
 			case 3:
 			if( GlobalData.IsFlag( GlobalData.FLAG_ID.FLAG_ID_CLEAR)){

@@ -13,7 +13,7 @@ public class BookC : ItemDetailObject
     protected void Start ()
     {
         ParentScene.SetText(m_text[0],
-            "ST_INFO_" + AliMain.AliNumberString(30, 3, 10));
+            "ST_INFO_" + AliMain.AliNumberString((int)GameMainScene.ITEM_ID.ITEM_ID_BOOKC, 3, 10));
         for (int i = 1; i < m_text.Length; i++)
         {
             ParentScene.SetText(m_text[i],

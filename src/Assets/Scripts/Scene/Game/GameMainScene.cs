@@ -616,34 +616,34 @@ public class GameMainScene : ParentScene
     {
         int[] data = (int[])setData;
         m_chara[data[0] - 1].SetAlpha(data[1] / 255f, data[2] / 1000f);
-        return -2;
+        return (int)ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
     }
     public int ScriptStartMask(object setData, object scliptData)
     {
         m_scriptMask.enabled = true;
         m_scriptMaskBG.SetActive(true);
         m_script.GetComponent<Animator>().SetTrigger("MatStart");
-        return -2;
+        return (int)ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
     }
     public int ScriptCheckMask(object setData, object scliptData)
     {
         var state = m_script.GetComponent<Animator>().GetCurrentAnimatorStateInfo(1);
         if (1f <= state.normalizedTime)
         {
-            return -2;
+            return (int)ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
         }
-        return -1;
+        return (int)ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_STOP;
     }
     public int ScriptMaskOFF(object setData, object scliptData)
     {
         m_scriptMask.enabled = false;
         m_scriptMaskBG.SetActive(false);
-        return -2;
+        return (int)ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
     }
     public int ScriptBGAnim(object setData, object scliptData)
     {
         m_bg101Anim.SetTrigger("Start");
-        return -2;
+        return (int)ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
     }
     public void OnScriptSkip()
     {
