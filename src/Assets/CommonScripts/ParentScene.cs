@@ -525,7 +525,7 @@ public class ParentScene : MonoBehaviour
 		script.SetFunction(ScriptCheckLanguageJp, 17, script);
 		// Google
 		script.SetFunction(ScriptCheckGoogle, 18, script);
-		// Goolge
+		// Google
 		script.SetFunction(PleaseReview, 20, script);
 
 		// BWOIノードセット
@@ -544,17 +544,17 @@ public class ParentScene : MonoBehaviour
 	}
 	public bool _CheckScriptCond(AliScript.ConditonFuncData setData, object scliptData, bool checkNext = false)
 	{
-		int a = setData.f;
-		int b = setData.n;
+		int fid = setData.f;
+		int num = setData.n;
 		int cond = setData.c;
-		if (a == 1000)
+		if (fid == 1000)
 		{
 			if (checkNext) return true;	// チェックはしない
 
 			int val = -1;
 			if (this is GameMainScene) val = 0;
 			
-			return IsCond(val, b, cond);
+			return IsCond(val, num, cond);
 		}
 		return false;
 	}

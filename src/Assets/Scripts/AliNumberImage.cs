@@ -74,7 +74,7 @@ public class AliNumberImage : MonoBehaviour {
         }
         this.m_number = num;
 
-        float _xx = 0;
+        float _totalWidth = 0;
         for( int ii = 0; ii < this.m_maxDigits; ++ii ) {
 
             int _numValue = num % 10;
@@ -88,17 +88,17 @@ public class AliNumberImage : MonoBehaviour {
                 _image.color = _color;
 
                 RectTransform _rect = this.m_numObjList[ii].GetComponent<RectTransform>();
-                RectTransform _prefaheRect = this.m_numPrefabList[_numValue].GetComponent<RectTransform>();
-                _rect.sizeDelta = _prefaheRect.sizeDelta;
+                RectTransform _prefabRect = this.m_numPrefabList[_numValue].GetComponent<RectTransform>();
+                _rect.sizeDelta = _prefabRect.sizeDelta;
 
                 if( this.m_widthUnify ) {
-                    _xx += this.m_maxWidth;
+                    _totalWidth += this.m_maxWidth;
                 } else {
-                    _xx += _prefaheRect.sizeDelta.x;
+                    _totalWidth += _prefabRect.sizeDelta.x;
                 }
                         
                 if( ii > 0 ) {
-                    _xx += this.m_space;
+                    _totalWidth += this.m_space;
                 }
 
                 this.m_numObjList[ii].SetActive( true );
@@ -111,10 +111,10 @@ public class AliNumberImage : MonoBehaviour {
         float _xPos = 0;
         switch( this.m_Align ) {
             case AliNumberImageClassDefine.ALI_NUMBER_IMAGE_ALIGN_LEF:
-                _xPos = _xx;
+                _xPos = _totalWidth;
                 break;
             case AliNumberImageClassDefine.ALI_NUMBER_IMAGE_ALIGN_CENTER:
-                _xPos = _xx / 2;
+                _xPos = _totalWidth / 2;
                 break;
             case AliNumberImageClassDefine.ALI_NUMBER_IMAGE_ALIGN_RIGHT:
                 _xPos = 0;

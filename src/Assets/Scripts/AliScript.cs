@@ -767,12 +767,12 @@ public class AliScript : MonoBehaviour {
                             m_scriptData.Add(sf);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHECK_FLAG:
-                            AliScriptCheckFlag cf2 = new AliScriptCheckFlag();
+                            AliScriptCheckFlag checkFlag = new AliScriptCheckFlag();
                             i++;
-                            cf2.id = AliMain.GetByteToInt(data, i * 4);
+                            checkFlag.id = AliMain.GetByteToInt(data, i * 4);
                             i++;
-                            cf2.jump = AliMain.GetByteToInt(data, i * 4);
-                            m_scriptData.Add(cf2);
+                            checkFlag.jump = AliMain.GetByteToInt(data, i * 4);
+                            m_scriptData.Add(checkFlag);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_LOAD_BG:
                             i++;
@@ -1128,9 +1128,9 @@ public class AliScript : MonoBehaviour {
                         {
                             AliScriptCheckFlag checkFlag = (AliScriptCheckFlag)(m_scriptData[nowScriptNo]);
 
-                            int setFlagIndex = checkFlag.id / 32;
-                            int setFlagBit = 1 << (checkFlag.id % 32);
-                            if ((m_flag[setFlagIndex] & setFlagBit) != 0)
+                            int checkFlagIndex = checkFlag.id / 32;
+                            int checkFlagBit = 1 << (checkFlag.id % 32);
+                            if ((m_flag[checkFlagIndex] & checkFlagBit) != 0)
                             {
                                 SetJumpNo(checkFlag.jump);
                             }

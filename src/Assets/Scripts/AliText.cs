@@ -174,9 +174,9 @@ public class AliText : MonoBehaviour {
 
 					gen2.Populate(s, m_rubyText[0].GetGenerationSettings(m_rubyRect.sizeDelta));
 					UICharInfo[] ch2 = gen2.GetCharactersArray();
-					float data = ch2[ch2.Length - 1].cursorPos.x + ch2[ch2.Length - 1].charWidth - ch2[0].cursorPos.x;
+					float rubyWidth = ch2[ch2.Length - 1].cursorPos.x + ch2[ch2.Length - 1].charWidth - ch2[0].cursorPos.x;
 
-					m_rubyData[rubyCount].startX = (m_rubyData[rubyCount].startX + wd / 2.0f) - (data / 2.0f);
+					m_rubyData[rubyCount].startX = (m_rubyData[rubyCount].startX + wd / 2.0f) - (rubyWidth / 2.0f);
 
 					rubyCount++;
 				}
@@ -285,9 +285,9 @@ public class AliText : MonoBehaviour {
 		TextGenerator gen = new TextGenerator();
 		gen.Populate(ruby, m_rubyText[0].GetGenerationSettings(m_rubyRect.sizeDelta));
 		UICharInfo[] ch = gen.GetCharactersArray();
-		float data = ch[ch.Length - 1].cursorPos.x + ch[ch.Length - 1].charWidth - ch[0].cursorPos.x;
+		float rubyWidth = ch[ch.Length - 1].cursorPos.x + ch[ch.Length - 1].charWidth - ch[0].cursorPos.x;
 
-		int space =	(int)((m_rubyData[no].startX - data) / m_rubySpaceWidth);
+		int space =	(int)((m_rubyData[no].startX - rubyWidth) / m_rubySpaceWidth);
 		for (int i = 0; i<space; i++) {
 			ruby += " ";
 		}

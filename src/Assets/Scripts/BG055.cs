@@ -4,7 +4,7 @@ public class BG055 : QuizBG
 {
 	bool m_ok;
 	float m_timer;
-	QuizRenzokuData m_qsData = new QuizRenzokuData( 6);
+	QuizRenzokuData m_qrData = new QuizRenzokuData( 6);
 
 	public void Update()
 	{
@@ -21,15 +21,15 @@ public class BG055 : QuizBG
 
 	public override void NumberReset()
 	{
-		if( m_qsData != null) m_qsData.NumberReset();
+		if( m_qrData != null) m_qrData.NumberReset();
 	}
 
 	public void OnClick( int no)
 	{
 		m_scene.CursorSePlay();
-		m_qsData.OnClick( no);
+		m_qrData.OnClick( no);
 		if( GlobalData.IsFlag( GlobalData.FLAG_ID.FLAG_ID_BG015_GAME_PAD)
-		&& m_qsData.m_num[ 0] == 0 && m_qsData.m_num[ 1] == 1 && m_qsData.m_num[ 2] == 0 && m_qsData.m_num[ 3] == 1 && m_qsData.m_num[ 4] == 0 && m_qsData.m_num[ 5] == 0)
+		&& m_qrData.m_num[ 0] == 0 && m_qrData.m_num[ 1] == 1 && m_qrData.m_num[ 2] == 0 && m_qrData.m_num[ 3] == 1 && m_qrData.m_num[ 4] == 0 && m_qrData.m_num[ 5] == 0)
 		{
 			m_timer = 0.0f;
 			m_ok = true;

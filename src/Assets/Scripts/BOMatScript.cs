@@ -5,7 +5,7 @@ public class BOMatScript : MonoBehaviour {
 	// ëŒè€ÇÃɂï⁄∆
 
 	//Éuÿ√√ﬁÇÃImage
-	Image m_sprite;
+	Image m_image;
 
 	// BlackOutéûä‘
 	float m_timeMax;
@@ -21,7 +21,7 @@ public class BOMatScript : MonoBehaviour {
 
 	// äJén
 	void Start () {
-		m_sprite = GetComponent<Image>();
+		m_image = GetComponent<Image>();
 	}
 
 	// BlackIn
@@ -43,10 +43,10 @@ public class BOMatScript : MonoBehaviour {
 
 	// RGBOut
 	public void Out(float timer, float r, float g, float b) {
-		m_sprite.raycastTarget = true;
+		m_image.raycastTarget = true;
 		m_timeMax = timer;
 		m_timer = 0;
-		m_sprite.color = new Color(r, g, b, 0);
+		m_image.color = new Color(r, g, b, 0);
 		m_in = false;
 	}
 
@@ -76,12 +76,12 @@ public class BOMatScript : MonoBehaviour {
 		if (m_in) {
 			m_alpha = 1 - m_alpha;
 			if (m_alpha <= 0) {
-				m_sprite.raycastTarget = false;
+				m_image.raycastTarget = false;
 			}
 		}
 
-		Color item = m_sprite.color;
-		item.a = m_alpha;
-		m_sprite.color = item;
+		Color color = m_image.color;
+		color.a = m_alpha;
+		m_image.color = color;
 	}
 }

@@ -17,23 +17,23 @@ public class CameraAwake : MonoBehaviour {
 	}
 	
 	void Awake() {
-		Camera item = GetComponent<Camera>();
+		Camera camera = GetComponent<Camera>();
 		if (m_mainCamera == null) {
-			m_mainCamera = item;
+			m_mainCamera = camera;
 			// ÀÈ›ƒ∏ÿ∞
 			m_deviceSize = m_mainCamera.orthographicSize;
 			SetMainCamera();
 		} else {
 			// ΩΩﬁÇ›ƒÇÃ∑Æ›º∏›∞ÕΩƒ‹ﬁØÃﬂÇÃΩΩﬁÇÃﬂ‚»›ü›ºÆÛÇÃΩΩﬁÇ”∞Ωƒ
 			// ÅÅÅÅSubÃﬂÇÃ∑Æ›º∏›∞ÕΩƒÇÃ˜¸∏Æ•Œ∞ÇÛÇæÇ¡ÇΩÇ‡ÇÃëSìKâûÅÅÅÅ
-			item.orthographicSize = m_mainCamera.orthographicSize;
+			camera.orthographicSize = m_mainCamera.orthographicSize;
 		}
 	}
 
 	// CameraÇÃÃﬂ◊∏¿ﬁ”∞Ωƒ›∞ÇeÇÃÇ‡ÇÃÇ…çáÇÌÇπÇÈ
 	public void SetOrthographicSize() {
-		Camera item = GetComponent<Camera>();
-		item.orthographicSize = m_mainCamera.orthographicSize;
+		Camera camera = GetComponent<Camera>();
+		camera.orthographicSize = m_mainCamera.orthographicSize;
 	}
 
 	// ƒâÊñ ÉTÉCÉYÇ©ÇÁÉJÉÅÉâî‰ó¶ä÷åWê›íË

@@ -279,7 +279,7 @@ public class Menu : MonoBehaviour
         }
     }
 
-    private void IsSave()
+    private void SaveIfChanged()
     {
         if(m_bgm != GlobalData.GetBGM() ||
             m_se != GlobalData.GetSE() ||
@@ -317,7 +317,7 @@ public class Menu : MonoBehaviour
             // 戻る
             case 0:
                 m_scene.SEPlay(GLOBAL_SE_DEFINE.GLOBAL_SE_CANCEL_NO);
-                IsSave();
+                SaveIfChanged();
                 m_ret = MENU_RETURN.MENU_RETURN_RETURN;
                 m_bg.SetActive(false);
                 break;
@@ -360,7 +360,7 @@ public class Menu : MonoBehaviour
 
             // タイトルへ
             case 7:
-                IsSave();
+                SaveIfChanged();
                 m_ret = MENU_RETURN.MENU_RETURN_TITLE;
                 m_bg.SetActive(false);
                 ((GameMainScene)m_scene).ToTitle();

@@ -69,8 +69,8 @@ public class BootScene : ParentScene
 					// BGM.SE設定を反映する
 					bool	bBGM = GlobalData.GetBGM();
 					SetBGMVolume( bBGM ? 1 : 0 );
-					bBGM = GlobalData.GetSE();
-					SetSEVolume( bBGM ? 1 : 0 );
+					bool	bSE = GlobalData.GetSE();
+					SetSEVolume( bSE ? 1 : 0 );
 					SetFps( GlobalData.GetFps() );
 					NextScene( SCENE_NO.TITLE_SCENE_ID );
 					m_phase = ( BOOT_SCENE_PHASE )( ( int )BOOT_SCENE_PHASE.BOOT_SCENE_LOAD_WAIT_PHASE + 3 );
