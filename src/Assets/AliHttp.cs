@@ -79,7 +79,7 @@ public class AliHttp : MonoBehaviour
     }
 
     /*
-     * json文字列をDictionary<stirng, object>に変換したデータを取得する。
+     * json文字列をDictionary<string, object>に変換したデータを取得する。
      */
     public System.Object GetResultData()
     {
@@ -120,8 +120,7 @@ public class AliHttp : MonoBehaviour
                         Dictionary<string,System.Object> dic = m_result_data as Dictionary<string,System.Object>;
 
                         if(dic.ContainsKey("ERROR_NO")) {
-                            long y  = (long)dic["ERROR_NO"];
-                            m_errNo = (ALI_RESULT_ERROR_NO)y;
+                            m_errNo = (ALI_RESULT_ERROR_NO)(long)dic["ERROR_NO"];
                         }
                     }
                     catch(Exception) {

@@ -18,10 +18,7 @@ public class AliJsonFile
 		Addressables.LoadAsset<TextAsset>(fileName).Completed += (op) =>
 		{
 			try {
-				var result = op.Result;
-				string json = result.text;
-
-				m_data = Json.Deserialize(json) as IList;
+				m_data = Json.Deserialize(op.Result.text) as IList;
 			}
 			catch(Exception) {
 				m_data = null;

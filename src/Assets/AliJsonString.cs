@@ -71,7 +71,7 @@ public class AliJsonString : AliJsonFile
 	}
 
 	public string GetStringData(string id) {
-		for(int i = 0;i < (int)m_stringData.Count;i++) {
+		for(int i = 0;i < m_stringData.Count;i++) {
 			if((string)m_stringData[i].id == id) {
 				return m_stringData[i].data;
 			}

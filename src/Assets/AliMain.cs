@@ -56,7 +56,7 @@ public class AliMain
         int get = 0;
 
         for(int i = 0;i <= 3;i++) {
-            get |= (int)(bin[bin_no + i] << (i * 8));
+            get |= (bin[bin_no + i] << (i * 8));
         }
 
         return get;
@@ -67,7 +67,7 @@ public class AliMain
         int get = 0;
 
         for(int i = 0;i <= 2;i++) {
-            get |= (int)(bin[bin_no + i] << (i * 8));
+            get |= (bin[bin_no + i] << (i * 8));
         }
 
         return get;
@@ -78,7 +78,7 @@ public class AliMain
         int get = 0;
 
         for(int i = 0;i <= 1;i++) {
-            get |= (int)(bin[bin_no + i] << (i * 8));
+            get |= (bin[bin_no + i] << (i * 8));
         }
 
         return get;
@@ -105,7 +105,6 @@ public class AliMain
 
     public static DateTime AliAddDays(DateTime t,int d)
     {
-        t = t.AddDays(d);
-        return t;
+        return t.AddDays(d);
     }
 }

@@ -645,8 +645,7 @@ public class ParentScene : MonoBehaviour
 	public int ScriptCheckLanguageJp(System.Object setData, System.Object scliptData)
 	{
 		int[] data = (int[])setData;
-		AliLanguage.ALI_LANGUAGE lang = AliLanguage.g_lang;
-		if (lang == AliLanguage.ALI_LANGUAGE.ALI_LANGUAGE_JA)
+		if (AliLanguage.g_lang == AliLanguage.ALI_LANGUAGE.ALI_LANGUAGE_JA)
 			return data[0];
 		return (int)AliScript.ALI_SCRIPT_FUNCTION_RETURN.ADV_FUNCTION_RETURN_CONTINUE;
 	}

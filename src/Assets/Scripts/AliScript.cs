@@ -435,8 +435,7 @@ public class AliScript : MonoBehaviour {
     }
     public int CheckCondition()
     {
-        TextAsset dataFile = m_conditionDataFile;
-        byte[] data = dataFile.bytes;
+        byte[] data = m_conditionDataFile.bytes;
 
         for(int i = 0; i < data.Length / 4; i++)
         {
@@ -571,8 +570,7 @@ public class AliScript : MonoBehaviour {
     public void SetBgNode(int id, GameObject bgData)
     {
         bgData.transform.SetParent(m_bgNode);
-        ScriptBgData bd = new ScriptBgData(id, bgData);
-        m_bgData.Add(bd);
+        m_bgData.Add(new ScriptBgData(id, bgData));
         bgData.SetActive(false);
     }
     public void ClearBgNode()
@@ -663,8 +661,7 @@ public class AliScript : MonoBehaviour {
         {
             if (!m_scriptInit)
             {
-                TextAsset dataFile = m_scriptDataFile;
-                byte[] data = dataFile.bytes;
+                byte[] data = m_scriptDataFile.bytes;
                 m_scriptData = new List<ADV_DATA_CLASS>();
                 m_charaPos = new List<AliScriptMoveCharaPos>();
 
@@ -702,8 +699,7 @@ public class AliScript : MonoBehaviour {
                             m_scriptData.Add(cm);
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_MOVE_WAIT:
-                            AliScriptCharaMoveWait cmw = new AliScriptCharaMoveWait();
-                            m_scriptData.Add(cmw);
+                            m_scriptData.Add(new AliScriptCharaMoveWait());
                             break;
                         case ADV_DATA_KIND.ADV_DATA_KIND_CHARA_OFF:
                             AliScriptCharaOff cf = new AliScriptCharaOff();

@@ -158,7 +158,7 @@ public class Menu : MonoBehaviour
 
     private void SetFpsText()
     {
-        m_fpsText.text = GlobalData.GetStringData("ST_MENU0" + (int)(15 + GlobalData.GetFps()));
+        m_fpsText.text = GlobalData.GetStringData("ST_MENU0" + (15 + GlobalData.GetFps()));
     }
 
     private void StartSave()

@@ -49,11 +49,11 @@ public class BootScene : ParentScene
 				}
 				else if( r == 1 )
 				{
-					m_phase = ( BOOT_SCENE_PHASE )( ( int )BOOT_SCENE_PHASE.BOOT_SCENE_LOAD_WAIT_PHASE + 2 );
+					m_phase = BOOT_SCENE_PHASE.BOOT_SCENE_LOAD_WAIT_PHASE + 2;
 				}
 			}
 			break;
-		case ( BOOT_SCENE_PHASE )BOOT_SCENE_PHASE.BOOT_SCENE_LOAD_WAIT_PHASE + 1:
+		case BOOT_SCENE_PHASE.BOOT_SCENE_LOAD_WAIT_PHASE + 1:
 			if( GetWindowSelectButton() == 0 )
 			{
 				// はい
@@ -62,7 +62,7 @@ public class BootScene : ParentScene
 				m_phase++;
 			}
 			break;
-		case ( BOOT_SCENE_PHASE )BOOT_SCENE_PHASE.BOOT_SCENE_LOAD_WAIT_PHASE + 2:
+		case BOOT_SCENE_PHASE.BOOT_SCENE_LOAD_WAIT_PHASE + 2:
 			{
 				if( IsBWOIEnd() )
 				{
@@ -73,7 +73,7 @@ public class BootScene : ParentScene
 					SetSEVolume( bSE ? 1 : 0 );
 					SetFps( GlobalData.GetFps() );
 					NextScene( SCENE_NO.TITLE_SCENE_ID );
-					m_phase = ( BOOT_SCENE_PHASE )( ( int )BOOT_SCENE_PHASE.BOOT_SCENE_LOAD_WAIT_PHASE + 3 );
+					m_phase = BOOT_SCENE_PHASE.BOOT_SCENE_LOAD_WAIT_PHASE + 3;
 				}
 			}
 			break;

@@ -38,8 +38,7 @@ public class ItemList : MonoBehaviour {
         ITEM_LIST_MAX = m_listImage.transform.childCount;
         for (int i = 0; i < ITEM_LIST_MAX; i++)
         {
-            Transform p = m_listImage.transform.GetChild(i);
-            m_listListParent.Add(p);
+            m_listListParent.Add(m_listImage.transform.GetChild(i));
         }
         LRButtonInteractable(false);
         m_selectImage.SetActive(false);
