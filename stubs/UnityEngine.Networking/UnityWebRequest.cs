@@ -19,7 +19,6 @@ namespace UnityEngine.Networking
 	// Type only: the body is kept as in a buffer handler
 	public class DownloadHandlerScript : DownloadHandler
 	{
-		public DownloadHandlerScript() { }
 	}
 
 	// Yield it from a coroutine: MoveNext is true until the request is done

@@ -12,8 +12,6 @@ namespace UnityEngine
 		internal bool kept;   // DontDestroyOnLoad
 		internal bool asset;  // a prefab: outside the scene, no life cycle (see MakeAsset)
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;

@@ -43,8 +43,6 @@ namespace UnityEngine
 			if (gameObject.activeInHierarchy) Host.Activate(gameObject);
 		}
 
-		public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
-
 		public void SetSiblingIndex(int index)
 		{
 			if (m_parent == null) return;
